@@ -1,0 +1,13 @@
+namespace PrisaZa.EZ360ControlCenterService.DataModel.Modules
+{
+    public interface ICCSModule
+    {
+        string Name { get; }
+    }
+
+    public interface IResolver
+    {
+        string Name { get; }
+        string Resolve(params object[] args);
+    }
+}

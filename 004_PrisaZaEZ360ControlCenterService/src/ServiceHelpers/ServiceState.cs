@@ -1,0 +1,9 @@
+namespace PrisaZa.EZ360ControlCenterService.DataModel.ServiceHelpers
+{
+    public enum ServiceState
+    {
+        Running,
+        Stopping,
+        Stopped
+    }
+}

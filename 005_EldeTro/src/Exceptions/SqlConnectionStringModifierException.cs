@@ -1,0 +1,12 @@
+using System;
+
+namespace EldeTro.Exceptions
+{
+    public class SqlConnectionStringModifierException : Exception
+    {
+        public SqlConnectionStringModifierException(string message)
+            : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+
+namespace EldeTro.Services.WindowsService
+{
+    public class WinServiceFileLocatorService : IWinServiceFileLocatorService
+    {
+        private readonly IServiceImagePathService _serviceImagePathService;
+
+        public WinServiceFileLocatorService(IServiceImagePathService registry)
+        {
+            _serviceImagePathService = registry;
+        }
+
+        public string GetFilePath(string serviceName)
+        {
+            var serviceImagePath = _serviceImagePathService.GetServiceImagePath(serviceName);
+            if (string.IsNullOrEmpty(serviceImagePath))
+                throw new Exception(string.Format("{0} => empty service image path.", serviceName));
+
+            serviceImagePath = Environment.ExpandEnvironmentVariables(serviceImagePath);
+            serviceImagePath = serviceImagePath.Replace("\"", string.Empty);
+
+            var ext = Path.GetExtension(serviceImagePath);
+            if (string.IsNullOrEmpty(ext) || ext.Length < 4)
+                throw new Exception(string.Format("{0} => unsupported service image path '{1}'.", serviceName, serviceImagePath));
+
+            ext = ext.Substring(0, 4);
+            return Path.ChangeExtension(serviceImagePath, ext);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace EldeTro
+{
+    public class SpecialXmlCharsReplacer : ISpecialXmlCharsReplacer
+    {
+        public string Replace(string xml)
+        {
+            return xml?.Replace("&lt;", "<").Replace("&gt;", ">");
+        }
+    }
+}
