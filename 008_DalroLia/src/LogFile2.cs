@@ -220,10 +220,9 @@ namespace DalroLia
                 sb.Append(basePath);
                 sb.Append("\\");
                 sb.Append(FileName);
-                // Month and day are not zero-padded, so month 3 and day 7 append "37".
                 sb.Append(DateTime.Now.Year);
-                sb.Append(DateTime.Now.Month);
-                sb.Append(DateTime.Now.Day);
+                sb.Append(DateTime.Now.Month.ToString("00"));
+                sb.Append(DateTime.Now.Day.ToString("00"));
                 sb.Append(Ext);
 
                 if (writer != null)
