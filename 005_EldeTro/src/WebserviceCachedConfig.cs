@@ -215,7 +215,7 @@ namespace EldeTro
             connectionStrings = new System.Collections.Hashtable();
             // Connection strings are replaced with a new table before parsing, so keys from the
             // previous load do not remain.
-            XmlNode localConfigNode = localConfig.Get(ConfigurationKind.memory).AsXmlNode();
+            XmlNode localConfigNode = localConfig.Get(ConfigurationKind.WS).AsXmlNode();
 
             try
             {

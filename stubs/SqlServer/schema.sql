@@ -96,3 +96,17 @@ CREATE OR REPLACE FUNCTION dbo.geterrors(INOUT errors varchar DEFAULT NULL)
 LANGUAGE sql AS $$
     SELECT left(coalesce(string_agg(e.error, E'\n' ORDER BY e.id), ''), 8000) FROM dbo.databaseerrors e
 $$;
+
+-- EldeTro's data contexts: dbo.SaveItem @id, @name stores an item; dbo.ItemExists @id, OUT @Result bit.
+-- (INOUT ... DEFAULT NULL: the ODBC driver leaves the output parameter out of {call dbo.itemexists(?,?)}.)
+CREATE TABLE IF NOT EXISTS dbo.items (id int PRIMARY KEY, name varchar(50));
+
+CREATE OR REPLACE FUNCTION dbo.saveitem(id int, name varchar) RETURNS void
+LANGUAGE sql AS $$
+    INSERT INTO dbo.items (id, name) VALUES ($1, $2) ON CONFLICT (id) DO UPDATE SET name = excluded.name
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.itemexists(id int, INOUT result boolean DEFAULT NULL)
+LANGUAGE sql AS $$
+    SELECT EXISTS (SELECT FROM dbo.items i WHERE i.id = $1)
+$$;

@@ -70,7 +70,7 @@ namespace EldeTro.Data
             return string.Format("ConnectionString: {0}; Command: {1}; Parameters: {2}", ConnectionStrings.GetSafeConnectionString(ConnectionString), CommandText, parameters);
         }
 
-        public DbParameter AddParameter(string name, SqlDbType type, int size, ParameterDirection dir, string value)
+        public DbParameter AddParameter(string name, SqlDbType type, int size, ParameterDirection dir, string value = null)
         {
             // The lookups below match ParameterName exactly and case-sensitively, so an unnamed
             // parameter could never be found.

@@ -76,23 +76,38 @@ namespace EldeTro.Data
                 sqlConnection.Open();
 
                 // CommandText must contain '@', because the text before the first one is the
-                // procedure name. For example, "dbo.SaveItem @Id, @Name" gives "dbo.SaveItem".
+                // procedure name. For example, "dbo.SaveItem @Id, @Name" gives "dbo.SaveItem",
+                // called as "{call dbo.SaveItem(?,?)}": ODBC binds the parameters by position.
                 // With no '@', IndexOf returns -1 and Substring throws.
                 var cmd = new OdbcCommand
                               {
                                   CommandType = CommandType.StoredProcedure,
                                   CommandTimeout = 180,
                                   Connection = sqlConnection,
-                                  CommandText = CommandText.Substring(0, CommandText.IndexOf('@')).Trim()
+                                  CommandText = string.Format("{{call {0}({1})}}", CommandText.Substring(0, CommandText.IndexOf('@')).Trim(),
+                                      string.Join(",", Parameters.Select(param => "?")))
                               };
 
                 // Parameters must be non-null here, so AddParameter or ClearParams has to run
-                // first.
-                cmd.Parameters.AddRange(Parameters.ToArray());
+                // first. They are SqlParameters, so each is copied into an OdbcParameter.
+                cmd.Parameters.AddRange(Parameters.Select(param => new OdbcParameter
+                                                               {
+                                                                   ParameterName = param.ParameterName,
+                                                                   DbType = param.DbType,
+                                                                   Size = param.Size,
+                                                                   Direction = param.Direction,
+                                                                   Value = param.Value
+                                                               }).ToArray());
 
                 Logging.LogDebug(this, "Executing: {0}.", this);
 
                 cmd.ExecuteNonQuery();
+
+                // Output values are copied back, so GetParameterValue reads them.
+                foreach (OdbcParameter param in cmd.Parameters)
+                {
+                    SetParameterValue(param.ParameterName, param.Value);
+                }
 
             }
         }

@@ -57,6 +57,40 @@ namespace EldeTro.Data
         }
 
         /// <summary>
+        /// Runs each of the '|'-separated queries and returns their result sets as DataSet XML,
+        /// as DataContextOdbc does.
+        /// </summary>
+        public override string ExecuteQueryString()
+        {
+            ThrowIfDataContextNotConfigured();
+
+            using (var connection = new SqlConnection())
+            {
+                connection.ConnectionString = ConnectionString;
+                connection.Open();
+                var sw = new System.IO.StringWriter();
+
+                foreach (var query in CommandText.Split('|'))
+                {
+                    var command = new SqlCommand
+                    {
+                        CommandType = CommandType.Text,
+                        CommandTimeout = Timeout,
+                        Connection = connection,
+                        CommandText = query
+                    };
+
+                    Logging.LogDebug(this, "Executing: {0}.", this);
+
+                    var ds = new DataSet();
+                    new SqlDataAdapter(command).Fill(ds);
+                    ds.WriteXml(sw);
+                }
+                return sw.ToString();
+            }
+        }
+
+        /// <summary>
         /// Execute specified query and returns collection of values.
         /// </summary>
         /// <returns>Query result</returns>

@@ -58,6 +58,19 @@ namespace EldeTro.Data
             }
         }
 
+        /// <summary>
+        ///     The web service runs procedures only; it returns no result sets.
+        /// </summary>
+        public override string ExecuteQueryString()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override System.Collections.Generic.IEnumerable<string> ExecuteQueryStringList()
+        {
+            throw new NotSupportedException();
+        }
+
         #endregion
 
         #region Statics.

@@ -7,7 +7,7 @@ namespace EldeTro.Services.WindowsService
         public string GetServiceImagePath(string serviceName)
         {
             var subKey = @"SYSTEM\CurrentControlSet\Services\" + serviceName;
-            var key = Registry.LocalMachine.OpenSubKey(subKey);
+            var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subKey);
             if (key != null)
             {
                 var result = key.GetValue("ImagePath").ToString();

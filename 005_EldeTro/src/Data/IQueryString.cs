@@ -1,0 +1,7 @@
+namespace EldeTro.Data
+{
+    public interface IQueryString : IQuery
+    {
+        string Execute();
+    }
+}

@@ -1,0 +1,7 @@
+namespace EldeTro
+{
+    public interface ISpecialXmlCharsReplacer
+    {
+        string Replace(string xml);
+    }
+}

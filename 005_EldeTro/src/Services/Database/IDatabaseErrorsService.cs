@@ -1,0 +1,7 @@
+namespace EldeTro.Services.Database
+{
+    public interface IDatabaseErrorsService : IDatabaseService
+    {
+        string Get(string databaseName);
+    }
+}

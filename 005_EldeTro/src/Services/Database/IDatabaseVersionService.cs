@@ -1,0 +1,7 @@
+namespace EldeTro.Services.Database
+{
+    public interface IDatabaseVersionService : IDatabaseService
+    {
+        string Get(string name);
+    }
+}

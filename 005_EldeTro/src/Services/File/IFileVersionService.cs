@@ -1,0 +1,7 @@
+namespace EldeTro.Services.File
+{
+    public interface IFileVersionService
+    {
+        string Get(string filepath);
+    }
+}

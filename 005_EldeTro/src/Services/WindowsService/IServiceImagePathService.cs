@@ -1,0 +1,7 @@
+namespace EldeTro.Services.WindowsService
+{
+    public interface IServiceImagePathService
+    {
+        string GetServiceImagePath(string serviceName);
+    }
+}

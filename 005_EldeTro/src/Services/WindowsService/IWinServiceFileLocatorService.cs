@@ -1,0 +1,7 @@
+namespace EldeTro.Services.WindowsService
+{
+    public interface IWinServiceFileLocatorService
+    {
+        string GetFilePath(string serviceName);
+    }
+}

@@ -1,0 +1,7 @@
+namespace EldeTro.Services.WindowsService
+{
+    public interface IWinServiceVersionService
+    {
+        string Get(string serviceName);
+    }
+}
