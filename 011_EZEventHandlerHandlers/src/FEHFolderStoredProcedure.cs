@@ -289,13 +289,13 @@ namespace EZEventHandler.Handlers
 
 		private void SetPGPTmpFolder()
 		{
-			PGPTmp = PGPExe.Substring(0, PGPExe.LastIndexOf('\\') + 1) + @"Tmp\";
+			PGPTmp = Path.Combine(Path.GetDirectoryName(PGPExe), "Tmp") + Path.DirectorySeparatorChar;
 			if (!Directory.Exists(PGPTmp))
 			{
 				Directory.CreateDirectory(PGPTmp);
 			}
 
-			PGPErr = PGPExe.Substring(0, PGPExe.LastIndexOf('\\') + 1) + @"Messages\";
+			PGPErr = Path.Combine(Path.GetDirectoryName(PGPExe), "Messages") + Path.DirectorySeparatorChar;
 			if (!Directory.Exists(PGPErr))
 			{
 				Directory.CreateDirectory(PGPErr);

@@ -83,7 +83,7 @@ namespace FEHStoredProcedure
             }
             else
             {
-                throw new Exception("'FailedFolder' argument missing for port to watch: " + _message.PortName);
+                throw new Exception("'FailedFolder' argument missing for port to watch: COM" + node.Attributes["PortNumber"]?.Value);
             }
             //Check for CustomName attribute
             if (node.Attributes["CustomName"] != null)
@@ -104,7 +104,7 @@ namespace FEHStoredProcedure
                 // This check must come before the last-character index below, which would throw on
                 // an empty string.
                 if (_failedFolder == "")
-                    throw new Exception("'FailedFolder' argument for port to watch " + _message.PortName + " cannot be empty string!");
+                    throw new Exception("'FailedFolder' argument for port to watch cannot be empty string!");
 
                 // One trailing backslash is removed, e.g. "C:\Fail\" becomes "C:\Fail";
                 // putInFailedDirectory adds it back before building the file path.

@@ -1,0 +1,82 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using EZEventHandler.Handlers;
+using Xunit;
+
+namespace Tests.Handlers
+{
+    public class FolderStoredProcedureTests
+    {
+        static string Folder(string watched, string failed, string pgp)
+        {
+            return "<Folder Class=\"FolderStoredProcedure\" StoredProcedureName=\"dbo.ImportFile\" ConnectionString=\"" + HandlerXml.ConnectionString
+                + "\" FailedFolder=\"" + failed + "\" " + pgp + ">" + watched + "</Folder>";
+        }
+
+        static void ProcessFile(string xml, string file)
+        {
+            IFEHAction action = (IFEHAction)HandlerXml.Create(xml);
+            bool ended = false;
+            action.OnEndOfHandling += () => ended = true;
+            action.Filename = file;
+            action.ProcessFile();
+            Assert.True(ended);
+        }
+
+        static void Gpg(string home, string arguments, string input)
+        {
+            Process gpg = Process.Start(new ProcessStartInfo("gpg1", "--homedir \"" + home + "\" --batch " + arguments) { UseShellExecute = false, RedirectStandardInput = true });
+            gpg.StandardInput.Write(input);
+            gpg.StandardInput.Close();
+            Assert.True(gpg.WaitForExit(60000) && gpg.ExitCode == 0, "gpg1 " + arguments);
+        }
+
+        [Fact]
+        public void FolderStoredProcedure_StoresTheFileInItsProcedure_AndDeletesIt()
+        {
+            string dir = TestHost.NewTempDir();
+            string file = Path.Combine(dir, "in.txt");
+            File.WriteAllText(file, "line 1\r\nline 2\r\n");
+
+            ProcessFile(Folder(dir, Path.Combine(dir, "failed"), ""), file);
+
+            Assert.False(File.Exists(file));
+            object[] row = HandlerXml.Row("SELECT filelength, filedata FROM dbo.importedfiles WHERE filename = @v", file);
+            Assert.Equal(((string)row[1]).Length, row[0]);
+            Assert.StartsWith("line 1", (string)row[1]);
+            Assert.Contains("line 2", (string)row[1]);
+        }
+
+        [Fact]
+        public void FolderStoredProcedure_DecryptsWithGnuPG_AndMovesAFileItCannotDecryptToFailedFolder()
+        {
+            // A throwaway key; gpg.conf keeps gpg1 from asking a terminal that the service has not.
+            string home = TestHost.NewTempDir();
+            File.WriteAllText(Path.Combine(home, "gpg.conf"), "no-tty\n");
+            Gpg(home, "--gen-key", "Key-Type: RSA\nKey-Length: 1024\nSubkey-Type: RSA\nSubkey-Length: 1024\nName-Email: t@example.invalid\nPassphrase: pass\n%commit\n");
+            string dir = TestHost.NewTempDir(), failed = Path.Combine(dir, "failed");
+            string secret = "secret " + Guid.NewGuid().ToString("N"), file = Path.Combine(dir, "in.gpg");
+            File.WriteAllText(Path.Combine(home, "plain.txt"), secret);
+            Gpg(home, "--trust-model always -r t@example.invalid -o \"" + file + "\" -e \"" + Path.Combine(home, "plain.txt") + "\"", "");
+            // PGPExe's folder gets the handler's Tmp and Messages folders.
+            string exe = Path.Combine(TestHost.NewTempDir(), "gpg1");
+            Process.Start("ln", "-s /usr/bin/gpg1 \"" + exe + "\"").WaitForExit();
+            string xml = Folder(dir, failed, "Process=\"Decryption\" PGPExe=\"" + exe + "\" PGPHome=\"" + home + "\" KeyPass=\"pass\"");
+
+            ProcessFile(xml, file);
+
+            Assert.False(File.Exists(file));
+            Assert.Equal(secret, ((string)HandlerXml.Row("SELECT filedata FROM dbo.importedfiles WHERE filename = @v", file)[0]).TrimEnd());
+
+            string plain = Path.Combine(dir, "plain.txt");
+            File.WriteAllText(plain, secret);
+            ProcessFile(xml, plain);
+
+            Assert.False(File.Exists(plain));
+            string moved = Assert.Single(Directory.GetFiles(failed));
+            Assert.Matches("plain_[0-9a-f]{32}\\.txt$", moved);
+            Assert.Equal(secret, File.ReadAllText(moved));
+        }
+    }
+}
