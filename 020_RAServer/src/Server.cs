@@ -55,7 +55,7 @@ namespace RAServer
 				}
 			}
 		}
-		public virtual Status Execute(String jobName, Action action) {
+		public virtual Status Execute(String jobName, RAKnownObjects.Action action) {
 		return Status.Running;
 		}
 		// Infinite lifetime for the published object.
