@@ -25,6 +25,7 @@ namespace EZEventHandler.Watchers
         private List<byte> Buffer { get; set; }
 
         private Socket _mainSocket;
+        private Socket _udpSocket;
 
         private EventAggregator EventAggregator = EventAggregator.Instance;
 
@@ -68,6 +69,34 @@ namespace EZEventHandler.Watchers
         {
             _continueCapturing = false;
             _mainSocket?.Close();
+            _udpSocket?.Close();
+        }
+
+        /// <summary>
+        /// Reads UDP packets to the address from a raw socket of their own, on a thread of its own,
+        /// until capture stops.
+        /// </summary>
+        private void CaptureUdp(MultithreadingControlBool stopSniffer)
+        {
+            var udpSocket = _udpSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.Udp);
+            udpSocket.Bind(new IPEndPoint(address, 0));
+            new System.Threading.Thread(() =>
+            {
+                var buffer = new byte[8192];
+                try
+                {
+                    while (!stopSniffer.GetValue() && _continueCapturing)
+                    {
+                        if (udpSocket.Poll(500000, SelectMode.SelectRead))
+                            ParseData(buffer, udpSocket.Receive(buffer));
+                    }
+                }
+                catch (Exception e)
+                {
+                    LOGGER.LogToFile(Logger.CODE_DEFAULT_INFO, string.Format("Stopped UDP sniffer on {0}: {1}", address, e.Message));
+                }
+                udpSocket.Close();
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>
@@ -80,9 +109,12 @@ namespace EZEventHandler.Watchers
             {
                 byte[] byTrue = new byte[4] { 1, 0, 0, 0 }; //Should be true
                 byte[] byOut = new byte[4] { 1, 0, 0, 0 }; //Should be out
+                // Receive-all is Windows only; elsewhere a raw socket per protocol (TCP here, UDP in
+                // CaptureUdp) gets that protocol's packets to the address. Both need root.
+                bool receiveAll = Environment.OSVersion.Platform == PlatformID.Win32NT;
 
                 //Create the raw Socket
-                _mainSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.IP);
+                _mainSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, receiveAll ? ProtocolType.IP : ProtocolType.Tcp);
 
                 //Bind the socket to the local endpoint
                 _mainSocket.Bind(new IPEndPoint(address, 0));
@@ -94,9 +126,12 @@ namespace EZEventHandler.Watchers
 
                 // Puts the interface into receive-all mode, so the socket gets packets for every
                 // port rather than only its own.
-                _mainSocket.IOControl(IOControlCode.ReceiveAll,              //Equivalent to SIO_RCVALL constant
-                                   byTrue,
-                                   byOut);
+                if (receiveAll)
+                    _mainSocket.IOControl(IOControlCode.ReceiveAll,              //Equivalent to SIO_RCVALL constant
+                                       byTrue,
+                                       byOut);
+                else if (_udpEnabled)
+                    CaptureUdp(stopSniffer);
 
                 // The stop flag travels as the async state, so every later callback and restart
                 // checks the same flag.

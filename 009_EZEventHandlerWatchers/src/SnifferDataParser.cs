@@ -74,7 +74,7 @@ namespace EZEventHandler.Watchers
             catch
             {
                 // Any format error in EOFCharacter falls back to CR LF as the single end marker.
-                _eofStrings = new string[]{ "<CR><LF>" };
+                _eofStrings = new string[]{ "\r\n" };
             }
 
             _maxLength = int.Parse(xmlSnifferNode.Attributes["Length"]?.Value);

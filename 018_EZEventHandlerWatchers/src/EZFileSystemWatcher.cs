@@ -319,7 +319,7 @@ namespace EZEventHandler.Watchers
 				// inside "@mmm@", but "@MM@" is replaced before "@MMM@". Every call to
 				// DateTime.Now reads the clock again, so values can straddle a second or day
 				// boundary.
-				ret = ret.Replace("@filename@", Path.GetFileNameWithoutExtension( filename ) );
+				ret = ret.Replace("@filename@", System.IO.Path.GetFileNameWithoutExtension( filename ) );
 				ret = ret.Replace("@yy@", DateTime.Now.ToString( "yy" ) );
 				ret = ret.Replace("@YY@", DateTime.Now.ToString( "yy" ) );
 				ret = ret.Replace("@yyyy@",  DateTime.Now.ToString( "yyyy" ) );

@@ -11,7 +11,6 @@ using ClassFactoryNamespace;
 using EldeTro;
 using EZEventHandler.Handlers;
 using DalroLia;
-using IEventWatcher;
 using Timer = System.Timers.Timer;
 
 namespace EZEventHandler.Watchers
@@ -194,7 +193,7 @@ namespace EZEventHandler.Watchers
     /// and passes them to the configured handlers. A handler's reply can be written back to the
     /// port, and an alive notice is logged on a timer.
     /// </summary>
-    public class SerialPortWatcher: IEventWatcher.IEventWatcher
+    public class SerialPortWatcher: IEventWatcher
     {
         public static readonly Logger LOGGER = Logger.Instance;
 
@@ -206,6 +205,7 @@ namespace EZEventHandler.Watchers
         private List<ISEHAction> _sehActions = new List<ISEHAction>();
 
         private Thread _actionThread;
+        private Thread _readThread;
         private int _aliveInterval = Int32.MaxValue;
         private Timer _aliveTimer;
         private bool _byByte;
@@ -379,15 +379,15 @@ namespace EZEventHandler.Watchers
                     case "CtsRts":
                         _port.Handshake = Handshake.RequestToSend;
                         break;
-                    case " XonXoff":
+                    case "XonXoff":
                         _port.Handshake = Handshake.XOnXOff;
                         break;
 
-                    case " DsrDtr":
+                    case "DsrDtr":
                         _port.Handshake = Handshake.None;
                         break;
 
-                    case " None":
+                    case "None":
                         _port.Handshake = Handshake.None;
                         break;
                 }
@@ -398,16 +398,15 @@ namespace EZEventHandler.Watchers
                 throw;
             }
 
-            // Both spellings are checked, and either one set to anything but "true" clears the
-            // flag.
-            if (node.Attributes["byByte"] != null && node.Attributes["byByte"].Value.ToLower() != "true")
+            // Both spellings are checked; "true" turns byte mode on, anything else turns it off.
+            if (node.Attributes["byByte"] != null)
             {
-                _byByte = false;
+                _byByte = node.Attributes["byByte"].Value.ToLower() == "true";
             }
 
-            if (node.Attributes["ByByte"] != null && node.Attributes["ByByte"].Value.ToLower() != "true")
+            if (node.Attributes["ByByte"] != null)
             {
-                _byByte = false;
+                _byByte = node.Attributes["ByByte"].Value.ToLower() == "true";
             }
 
             if (node.Attributes["EOFCharacter"] != null)
@@ -484,6 +483,12 @@ namespace EZEventHandler.Watchers
                 // handlers attached.
                 _port.DataReceived += _port_DataReceived;
                 _port.ErrorReceived += _port_ErrorReceived;
+                // Mono never raises DataReceived: there the port is read on a thread of its own.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    _readThread = new Thread(ReadPort) { IsBackground = true };
+                    _readThread.Start();
+                }
                 Logging.Log(this, "Serial port {0} has beend successfully opened.", _port.PortName);
                 Logging.LogDebug(this, "Baudrate: " + _port.BaudRate);
                 Logging.LogDebug(this, "Data: " + _port.DataBits);
@@ -681,9 +686,11 @@ namespace EZEventHandler.Watchers
             {
                 if (!_static)
                 {
+                    // Handlers are made afresh for this message, then run as the static ones are.
+                    _fehActions = new List<IFEHPortAction>();
+                    _sehActions = new List<ISEHAction>();
                     CreateAction(message);
                 }
-                else
                 {
                     // Multiple handlers
                     foreach (var action in _fehActions)
@@ -715,7 +722,7 @@ namespace EZEventHandler.Watchers
         {
             if (LOGGER.IsDebugLogToFile)
             {
-                Logging.LogDebug(this, "Event received {0}, from {1}.", e.EventType, _port.PortName);
+                Logging.LogDebug(this, "Event received {0}, from {1}.", e?.EventType, _port.PortName);
             }
 
             // Only the bytes available now are read; a single message may arrive over several
@@ -755,6 +762,26 @@ namespace EZEventHandler.Watchers
                     // Clearing after dispatch starts the next message empty; the data was already
                     // copied into the message.
                     _messageBytes.Clear();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Hands the bytes that arrive to _port_DataReceived, as the DataReceived event does, until
+        /// the port is closed or a later SetUp starts another reader.
+        /// </summary>
+        private void ReadPort()
+        {
+            while (_port.IsOpen && _readThread == Thread.CurrentThread)
+            {
+                try
+                {
+                    if (_port.BytesToRead > 0) _port_DataReceived(_port, null);
+                    else Thread.Sleep(20);
+                }
+                catch (Exception e)
+                {
+                    if (_port.IsOpen) Logging.LogError(this, e);
                 }
             }
         }

@@ -80,6 +80,8 @@ namespace EZEventHandler.Watchers
 
         private Socket socketListener;
 
+        private System.Net.Sockets.UdpClient udpListener;
+
         private int socketPacketSize;
 
         private bool stopRunAction;
@@ -89,7 +91,7 @@ namespace EZEventHandler.Watchers
         private List<IFEHPortAction> _fehActions = new List<IFEHPortAction>();
         private List<ISEHAction> _sehActions = new List<ISEHAction>();
 
-        private List<Sniffer> sniffers = new List<Sniffer>();
+        private List<PortSniffer> sniffers = new List<PortSniffer>();
         private List<Thread> sniffersThreads = new List<Thread>();
         private bool handleImmidiately;
 
@@ -449,6 +451,18 @@ namespace EZEventHandler.Watchers
                     LOGGER.Log(Logger.CODE_DEFAULT_ERROR, RootName, ex);
                 }
             }
+            // The UDP listener is closed too, and in client mode the reconnect timer is stopped and
+            // the socket shut down: its pending receive then closes it, and Reconnect sees the stop.
+            this.udpListener?.Close();
+            this.reconnectTimer?.Stop();
+            try
+            {
+                this.socket?.Shutdown(SocketShutdown.Both);
+            }
+            catch (Exception ex)
+            {
+                LOGGER.Log(Logger.CODE_DEFAULT_ERROR, RootName, ex);
+            }
             GC.SuppressFinalize(this);
         }
 
@@ -506,7 +520,7 @@ namespace EZEventHandler.Watchers
                 ips.Add(IPAddress.Parse("127.0.0.1"));
                 foreach (var ip in ips)
                 {
-                    var sniffer = new Sniffer(ip, this.Port, processActionDataAutoEvent,
+                    var sniffer = new PortSniffer(ip, this.Port, processActionDataAutoEvent,
                         bufferedActionData, eofStrings, maxLength, this.handleImmidiately);
 
                     this.sniffers.Add(sniffer);
@@ -817,7 +831,7 @@ namespace EZEventHandler.Watchers
                 if (this.protocolType == ProtocolType.Udp)
                 {
                     IPEndPoint ipep = new IPEndPoint(IPAddress.Any, int.Parse(this.Port));
-                    System.Net.Sockets.UdpClient newsock = new System.Net.Sockets.UdpClient(ipep);
+                    System.Net.Sockets.UdpClient newsock = this.udpListener = new System.Net.Sockets.UdpClient(ipep);
                     var state = new UdpState();
                     state.EndPoint = ipep;
                     state.Client = newsock;
@@ -966,6 +980,11 @@ namespace EZEventHandler.Watchers
                 }
                 
             }
+            catch (ObjectDisposedException)
+            {
+                // The listener was closed by SetDown.
+                return;
+            }
             catch (Exception e)
             {
                 LOGGER.Log(Logger.CODE_DEFAULT_ERROR, RootName, e);
@@ -980,6 +999,7 @@ namespace EZEventHandler.Watchers
         private void Reconnect()
         {
             this.Disconnect();
+            if (this.stopRunAction) return;
             this.reconnectTimer = new Timer();
             this.reconnectTimer.Elapsed += this.ReconnectTimerElapsed;
             this.reconnectTimer.Interval = 5000;

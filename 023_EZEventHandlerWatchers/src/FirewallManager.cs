@@ -68,6 +68,8 @@ namespace EZEventHandler.Watchers
         /// </summary>
         private static object GetInstance(string typeName)
         {
+            // Where the firewall's COM classes can't be created (not Windows), a firewall held in memory answers.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return NetFwTypeLib.InMemoryFirewall.CreateInstance(typeName);
             if (typeName == "INetFwMgr")
                 return Activator.CreateInstance(
                     Type.GetTypeFromCLSID(

@@ -28,7 +28,7 @@ PGPASSWORD="$password" PGOPTIONS="-c client_min_messages=warning" psql -q -v ON_
 
 listening() { (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; }
 if ! listening; then
-    (cd "$bin" && MONO_IOMAP=all nohup mono SqlServer.exe >/tmp/sqlserver-stand-in.log 2>&1 &)
+    (cd "$bin" && MONO_IOMAP=all nohup mono SqlServer.exe >/tmp/sqlserver-stand-in.log 2>&1 &) >/dev/null 2>&1 </dev/null
 fi
 for i in $(seq 60); do
     if listening; then

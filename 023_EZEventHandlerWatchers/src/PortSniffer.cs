@@ -11,7 +11,7 @@ using DalroLia;
 
 namespace EZEventHandler.Watchers
 {
-    internal class Sniffer
+    internal class PortSniffer
     {
 
         public static readonly Logger LOGGER = Logger.Instance;
@@ -37,7 +37,7 @@ namespace EZEventHandler.Watchers
         private readonly IPAddress address;
         private readonly string port;
 
-        public Sniffer(IPAddress address, string port, AutoResetEvent processActionDataAutoEvent, Queue bufferedActionData, 
+        public PortSniffer(IPAddress address, string port, AutoResetEvent processActionDataAutoEvent, Queue bufferedActionData, 
             string[] eofStrings, int maxLength, bool handleImmediately)
         {
             Buffer = new List<byte>();
@@ -72,14 +72,16 @@ namespace EZEventHandler.Watchers
 
             // A raw IP socket with ReceiveAll sees every packet on the bound address, not just one
             // port; filtering by destination port happens in ParseTcpData. This usually needs
-            // administrator rights.
-            _mainSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.IP);
+            // administrator rights. ReceiveAll is Windows only; elsewhere a raw TCP socket gets the
+            // TCP packets to the address (as root).
+            bool receiveAll = Environment.OSVersion.Platform == PlatformID.Win32NT;
+            _mainSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, receiveAll ? ProtocolType.IP : ProtocolType.Tcp);
             _mainSocket.Bind(new IPEndPoint(address, 0));
 
             _mainSocket.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AcceptConnection, true);
 
             // The four-byte values turn receive-all mode on through the socket IO control.
-            _mainSocket.IOControl(IOControlCode.ReceiveAll, True, Out);
+            if (receiveAll) _mainSocket.IOControl(IOControlCode.ReceiveAll, True, Out);
 
             // Only one receive is ever pending; OnReceive queues the next one, so the shared
             // _byteData is not overwritten while being parsed.
