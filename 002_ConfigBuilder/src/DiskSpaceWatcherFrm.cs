@@ -112,8 +112,10 @@ namespace ConfigBuilder
 				ChangeAttribValue(this.baseXmlElement, "CheckInterval", this.checkInterval.Value.ToString());
 				ChangeAttribValue(this.baseXmlElement, "MinFreeSpace", this.minFreeSpace.Value.ToString());
 				ChangeAttribValue(this.baseXmlElement, "LogInfo", this.logInfo.Checked.ToString());
-				// Replaces the element's child content with the disk letter; the attributes stay.
-				this.baseXmlElement.InnerText = this.labelDiskLetter.Text;
+				// Puts the disk letter in as the element's leading text; the DiskCleanup sections
+				// after it (PathList, FileMaskList, TimeFilter) stay.
+				if (this.baseXmlElement.FirstChild is XmlText) this.baseXmlElement.RemoveChild(this.baseXmlElement.FirstChild);
+				this.baseXmlElement.PrependChild(this.baseXmlElement.OwnerDocument.CreateTextNode(this.labelDiskLetter.Text));
 			}
 			catch (Exception ex)
 			{

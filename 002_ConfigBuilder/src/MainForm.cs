@@ -807,6 +807,7 @@ namespace ConfigBuilder
             this.listViewCOM.CheckBoxes = true;
             this.listViewCOM.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader5,
+            new System.Windows.Forms.ColumnHeader { Width = 0 }, // the element text FillListView puts second: a Port has none
             this.columnHeader4});
             this.listViewCOM.ContextMenu = this.COMContextMenu;
             this.listViewCOM.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1564,7 +1565,7 @@ namespace ConfigBuilder
         private void _SaveConfiguration()
         {
             var system = XElement.Parse(_root.OuterXml);
-            _configuration.Get(ConfigurationKind.ezEventHandler).ReplaceWith(system);
+            _configuration.Get(ConfigurationKind.EH).ReplaceWith(system);
             _configuration.Save();
         }
 

@@ -160,7 +160,7 @@ namespace ConfigBuilder
             ChangeAttribValue(outputPortNode, "Parity", outputparity.Text);
             ChangeAttribValue(outputPortNode, "Handshake", outputHandshake.Text);
             ChangeAttribValue(outputPortNode, "ErrorReplacement", outputErrorReplacement.Checked.ToString());
-            ChangeAttribValue(outputPortNode, "RecvQueueLenght", outputRecvQueueLength.Value.ToString());
+            ChangeAttribValue(outputPortNode, "RecvQueueLength", outputRecvQueueLength.Value.ToString());
             ChangeAttribValue(outputPortNode, "AbortOnError", outputAbortOnError.Checked.ToString());
             ChangeAttribValue(outputPortNode, "NullDiscard", outputNullDiscard.Checked.ToString());
             ChangeAttribValue(outputPortNode, "Poling", outputpoling.Checked.ToString());
@@ -266,7 +266,7 @@ namespace ConfigBuilder
                 attribute.Value = "false";
                 _baseXmlElement.Attributes.Append(attribute);
 
-                attribute = _baseXmlElement.OwnerDocument.CreateAttribute("ProtocolMode");
+                attribute = _baseXmlElement.OwnerDocument.CreateAttribute("ProtocolType");
                 attribute.Value = "Tcp";
                 _baseXmlElement.Attributes.Append(attribute);
 
@@ -335,7 +335,7 @@ namespace ConfigBuilder
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "CutClientAfterFirstFrame", "true"));
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "CutClientAfterTimeout", "false"));
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "ClientMode", "false"));
-                xmlNode.Attributes.Append(CreateAttribute(xmlNode, "ProtocolMode", "Tcp"));
+                xmlNode.Attributes.Append(CreateAttribute(xmlNode, "ProtocolType", "Tcp"));
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "AddressIP", "127.0.0.1"));
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "ExtraDebugLog", "false"));
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "enabled", "false"));
