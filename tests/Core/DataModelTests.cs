@@ -24,6 +24,7 @@ namespace Tests.Core
             Assert.Equal("svc", error.Source);
             Assert.Equal(1, error.CreatedBy);
 
+            Assert.True(new Log(LogLevel.Critical, "down").Error);
             Log info = new Log(LogLevel.Info, "ok");
             Assert.False(info.Error);
             Assert.Null(info.Source);
