@@ -1,12 +1,10 @@
 using System;
-using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using RAKnownObjects;
+using Tests.Watchers;
 using Xunit;
 
 namespace Tests.Service
@@ -18,9 +16,8 @@ namespace Tests.Service
     /// </summary>
     public sealed class RunningService : IDisposable
     {
-        public const string Sql = "Data Source=127.0.0.1,1433;Initial Catalog=ezeventhandler;User ID=ezeventhandler;Password=ezeventhandler";
         public readonly string Dir = TestHost.NewTempDir();
-        public readonly int RaPort = FreePort(), FramePort = FreePort(), OffPort = FreePort(), RemotePort = FreePort();
+        public readonly int RaPort = Watch.FreePort(), FramePort = Watch.FreePort(), OffPort = Watch.FreePort(), RemotePort = Watch.FreePort();
         private readonly StringBuilder output = new StringBuilder();
         private readonly Process process;
 
@@ -33,7 +30,7 @@ namespace Tests.Service
                 File.ReadAllText(Path.Combine(TestHost.BinDir, "ezEventHandlerService.exe.config")).Replace("port=\"8765\"", "port=\"" + RaPort + "\""));
             File.WriteAllText(Path.Combine(Dir, "services.xml"), "<prisaZa id=\"t\" version=\"1.0\"><ezEventHandler>"
                 + "<ListOfFoldersToWatch><Folder Name=\"Import\" Class=\"FolderStoredProcedure\" StoredProcedureName=\"dbo.ImportFile\" ConnectionString=\""
-                + Sql + "\" FailedFolder=\"" + Dir + "/failed\">" + Dir + "/in</Folder><Folder Name=\"Broken\">" + Dir + "/broken</Folder></ListOfFoldersToWatch>"
+                + Watch.ConnectionString + "\" FailedFolder=\"" + Dir + "/failed\">" + Dir + "/in</Folder><Folder Name=\"Broken\">" + Dir + "/broken</Folder></ListOfFoldersToWatch>"
                 + "<ListOfSocketsToWatch>" + Socket("Frames", FramePort, "") + Socket("Off", OffPort, "enabled=\"false\"") + Socket("Remote", RemotePort, "Enabled=\"True\"")
                 + "</ListOfSocketsToWatch></ezEventHandler></prisaZa>");
             var start = new ProcessStartInfo("mono-service", "--no-daemon -l:" + Dir + "/lock ezEventHandlerService.exe")
@@ -45,7 +42,7 @@ namespace Tests.Service
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
             // RAServer.rem is published after every job was started.
-            Assert.True(Until(() => Connects(RaPort)), "service did not start:\n" + Output);
+            Assert.True(Watch.Until(() => Connects(RaPort), 30), "service did not start:\n" + Output);
         }
 
         private static string Socket(string name, int port, string enabled)
@@ -53,7 +50,7 @@ namespace Tests.Service
             return "<Socket Name=\"" + name + "\" Class=\"SEH.StoredProcedure\" " + enabled + " IPPort=\"" + port + "\" ProtocolType=\"Tcp\" ClientMode=\"False\" "
                 + "AddressIP=\"127.0.0.1\" EOFCharacter=\"&lt;CR&gt;&lt;LF&gt;\" Length=\"8000\" HandleImmidiately=\"False\" SocketPacketSize=\"8000\" "
                 + "CutClientAfterFirstFrame=\"True\" CutClientAfterTimeout=\"False\" EnableSniffing=\"False\" StoredProcedureName=\"dbo.ImportFrame\" "
-                + "ConnectionString=\"" + Sql + "\" ThirdParameterAvailable=\"True\" CustomName=\"\" />";
+                + "ConnectionString=\"" + Watch.ConnectionString + "\" ThirdParameterAvailable=\"True\" CustomName=\"\" />";
         }
 
         public string Output { get { lock (output) return output.ToString(); } }
@@ -77,34 +74,6 @@ namespace Tests.Service
         {
             try { using (new TcpClient("127.0.0.1", port)) return true; }
             catch (SocketException) { return false; }
-        }
-
-        public static bool Until(Func<bool> condition)
-        {
-            for (var watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < 30000; Thread.Sleep(100))
-                if (condition())
-                    return true;
-            return false;
-        }
-
-        public static long Count(string sql, string value)
-        {
-            using (var connection = new SqlConnection(Sql))
-            using (var command = new SqlCommand(sql, connection))
-            {
-                connection.Open();
-                command.Parameters.AddWithValue("@v", value);
-                return Convert.ToInt64(command.ExecuteScalar());
-            }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         public void Dispose()
@@ -134,9 +103,9 @@ namespace Tests.Service
             using (var client = new TcpClient("127.0.0.1", service.FramePort))
                 client.GetStream().Write(frame, 0, frame.Length);
 
-            Assert.True(RunningService.Until(() => RunningService.Count("SELECT count(*) FROM dbo.importedfiles WHERE filedata LIKE @v", "file " + data + "%") == 1
-                && RunningService.Count("SELECT count(*) FROM dbo.socketframes WHERE data LIKE @v", "frame " + data + "%") == 1), service.Output);
-            Assert.True(RunningService.Until(() => !File.Exists(Path.Combine(service.Dir, "in", data + ".txt"))));
+            Assert.True(Watch.Until(() => Watch.Rows("SELECT id FROM dbo.importedfiles WHERE filedata LIKE @v", "file " + data + "%").Count == 1
+                && Watch.Rows("SELECT id FROM dbo.socketframes WHERE data LIKE @v", "frame " + data + "%").Count == 1, 30), service.Output);
+            Assert.True(Watch.Until(() => !File.Exists(Path.Combine(service.Dir, "in", data + ".txt")), 30));
         }
 
         [Fact]

@@ -18,8 +18,7 @@ namespace Tests.Watchers
     /// </summary>
     static class Watch
     {
-        // The SQL Server stand-in that .ci/run starts (stubs/SqlServer).
-        public const string ConnectionString = "Data Source=127.0.0.1,1433;Initial Catalog=ezeventhandler;User ID=ezeventhandler;Password=ezeventhandler";
+        public const string ConnectionString = Handlers.HandlerXml.ConnectionString;
 
         /// <summary>
         /// The entry, after the set-up the service does first (plug-ins beside the entry assembly, encoding).

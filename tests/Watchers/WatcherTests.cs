@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using EZEventHandler.Watchers;
@@ -59,8 +60,7 @@ namespace Tests.Watchers
         [Fact]
         public void DiskSpaceWatcher_AtLowFreeSpace_RunsDiskCleanup()
         {
-            // Free space is read as the root file system's (stubs/WMI); no disk has 10^12 MB free. The check
-            // runs every CheckInterval minutes, the least being one.
+            // Free space is read as the root file system's (stubs/WMI); no disk has 10^12 MB free.
             string dir = TestHost.NewTempDir(), junk = Path.Combine(dir, "junk.tmp"), kept = Path.Combine(dir, "kept.log");
             File.WriteAllText(junk, "x");
             File.WriteAllText(kept, "x");
@@ -68,9 +68,11 @@ namespace Tests.Watchers
                 + " Class=\"DiskCleanup\">C:<PathList><Path SearchTree=\"False\" PathValue=\"" + dir + "\" /></PathList>"
                 + "<FileMaskList Use=\"True\"><FileMask Mask=\"*.tmp\" /></FileMaskList><TimeFilter Use=\"False\" /></DiskSpace>"));
             watcher.SetUp();
+            // The check runs every CheckInterval minutes, one at least: the test shortens that timer's period.
+            ((System.Timers.Timer)typeof(EZDiskSpaceWatcher).GetField("checkTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(watcher)).Interval = 100;
             try
             {
-                Assert.True(Watch.Until(() => !File.Exists(junk), 90), "DiskCleanup did not run");
+                Assert.True(Watch.Until(() => !File.Exists(junk)), "DiskCleanup did not run");
                 Assert.True(File.Exists(kept));
             }
             finally
@@ -116,19 +118,33 @@ namespace Tests.Watchers
         }
 
         [Fact]
-        public void SerialPortWatcher_ByByte_MakesAMessageOfEachByte()
+        public void SerialPortWatcher_ByByte_MakesAMessageOfEachByte_UntilSetDown()
         {
             string file = Path.Combine(TestHost.NewTempDir(), "port.log");
             using (Watch.Com com = new Watch.Com())
             {
-                SerialPortWatcher watcher = new SerialPortWatcher(Watch.Entry("<Port Name=\"Bytes\" Class=\"TextWriter\" FileName=\"" + file + "\" "
-                    + com.Xml + " byByte=\"true\" />"));
+                var entry = Watch.Entry("<Port Name=\"Bytes\" Class=\"TextWriter\" FileName=\"" + file + "\" " + com.Xml + " byByte=\"true\" />");
+                SerialPortWatcher watcher = new SerialPortWatcher(entry);
                 watcher.SetUp();
                 try
                 {
                     com.Write("AB");
                     Assert.True(Watch.Until(() => Watch.Read(file).Contains("MESSAGE NO : 2 DATA : B")), "TextWriter wrote: " + Watch.Read(file));
                     Assert.Contains("MESSAGE NO : 1 DATA : A" + Environment.NewLine, Watch.Read(file));
+                }
+                finally
+                {
+                    watcher.SetDown();
+                }
+
+                // As the service loads the job again: a new watcher on the same port, and the old one reads no more.
+                watcher = new SerialPortWatcher(entry);
+                watcher.SetUp();
+                try
+                {
+                    com.Write("C");
+                    Assert.True(Watch.Until(() => Watch.Read(file).Contains("DATA : C")), "TextWriter wrote: " + Watch.Read(file));
+                    Assert.Contains("MESSAGE NO : 1 DATA : C", Watch.Read(file));
                 }
                 finally
                 {
