@@ -46,9 +46,6 @@ namespace ConfigBuilder
 			this.baseXmlElement = baseXmlElement;
 			this.className = className;
 
-			UltraTabSharedControlsPage ultraTabSharedControlsPage = new UltraTabSharedControlsPage();
-			this.ultraTabControl.Controls.Add(ultraTabSharedControlsPage);
-			this.ultraTabControl.SharedControlsPage = ultraTabSharedControlsPage;
 			this.ultraTabControl.Location = new Point(8, 8);
 			this.ultraTabControl.Name = "ultraTabControl";
 			this.OkBtn.Name = "OkBtn";

@@ -60,7 +60,7 @@ namespace Tests.ConfigBuilder
         }
 
         [Fact]
-        public void FtpAndFolderOptionSetsWriteTheCheckedItem()
+        public void FtpOptionSetsWriteTheCheckedItem()
         {
             var node = Editor.Entry("<Folder/>");
             using (var form = Editor.Show(new FtpSettingsForm(node)))
