@@ -151,7 +151,7 @@ namespace EldeTro
 
                 var nodes = rootNode.SelectNodes(xpath);
                 if (nodes.Count == 0)
-                    Logging.LogDebug("XmlHelpers", "Nodes not found: {0} in {1}", xpath, rootNode.Name);
+                    Logging.LogDebug("XmlHelpers", string.Format("Nodes not found: {0} in {1}", xpath, rootNode.Name));
 
                 return nodes.Cast<XmlNode>().ToList();
             }

@@ -1,16 +1,8 @@
-// Stand-in for Chilkat's ZipEntry class (commercial library, not to be had): one file held in a Zip.
+// Stand-in for Chilkat's ZipEntry class (commercial library, not to be had): one file held in a Zip. The locked Zip
+// stand-in never holds one.
 namespace Chilkat
 {
     public class ZipEntry
     {
-        internal ZipEntry(string fileName, byte[] data)
-        {
-            FileName = fileName;
-            Data = data;
-        }
-
-        internal string FileName { get; private set; }
-
-        internal byte[] Data { get; private set; }
     }
 }

@@ -34,7 +34,7 @@ namespace Tests.EZConfiguration
             var provider = new GlobalConfigurationProviderService();
 
             Assert.Equal("ezEventHandler", provider.Load(ConfigurationKind.EH).Name);
-            Assert.Equal(cfg.Get("ezEventHandler").ToString(), XElement.Parse(provider.Load("ezEventHandler").OuterXml).ToString());
+            Assert.Equal(cfg.Get("ezEventHandler").ToString(SaveOptions.DisableFormatting), provider.Load("ezEventHandler").OuterXml);
             Assert.Equal(cfg.Id, new DefaultCidProvider().Obtain());
         }
 

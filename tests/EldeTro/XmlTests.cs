@@ -3,6 +3,7 @@ using System.Xml;
 using System.Xml.Linq;
 using EldeTro;
 using EldeTro.Extenstions;
+using Tests.DalroLia;
 using Xunit;
 
 namespace Tests.EldeTro
@@ -73,6 +74,19 @@ namespace Tests.EldeTro
             Assert.Equal("d", XmlHelpers.TryGetXElementValue(Root, "none", "d"));
             Assert.Empty(XmlHelpers.TryGetNodes(node, "none"));
             Assert.Empty(XmlHelpers.TryGetNodes(null, "sub"));
+        }
+
+        [Fact]
+        public void XmlLookupsLogUnderTheirOwnSourceName()
+        {
+            string console = LoggerDomain.Run(LoggerDomain.Console("*", ""), () =>
+            {
+                ((XElement)null).GetAttributeValue("a");
+                XmlHelpers.TryGetNodes(Root.AsXmlNode(), "none");
+            });
+
+            Assert.Contains("[E00] {XmlExtensions} Cannot obtain value from attribute: a.", console);
+            Assert.Contains("[D00] {XmlHelpers} Nodes not found: none in root", console);
         }
 
         [Fact]

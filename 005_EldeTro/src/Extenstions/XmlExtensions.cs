@@ -19,7 +19,7 @@ namespace EldeTro.Extenstions
         {
             if (root == null)
             {
-                Logging.LogError("XmlExtensions", "Cannot obtain value from element\\attribute: {0}\\{1}. Null parent element.", subName, attrName);
+                Logging.LogError("XmlExtensions", string.Format("Cannot obtain value from element\\attribute: {0}\\{1}. Null parent element.", subName, attrName));
                 return null;
             }
 
@@ -34,7 +34,7 @@ namespace EldeTro.Extenstions
         {
             if (root == null)
             {
-                Logging.LogError("XmlExtensions", "Cannot obtain value from attribute: {0}. Null parent element.", name);
+                Logging.LogError("XmlExtensions", string.Format("Cannot obtain value from attribute: {0}. Null parent element.", name));
                 return null;
             }
 
