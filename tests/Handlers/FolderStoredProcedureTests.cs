@@ -33,19 +33,19 @@ namespace Tests.Handlers
         }
 
         [Fact]
-        public void FolderStoredProcedure_StoresTheFileInItsProcedure_AndDeletesIt()
+        public void FolderStoredProcedure_StoresNameLengthAndText_AndDeletesTheFileOnceStatusComesBack()
         {
-            string dir = TestHost.NewTempDir();
-            string file = Path.Combine(dir, "in.txt");
-            File.WriteAllText(file, "line 1\r\nline 2\r\n");
+            string dir = TestHost.NewTempDir(), failed = Path.Combine(dir, "failed");
+            string file = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(file, "W=12\r\nW=13\n");
 
-            ProcessFile(Folder(dir, Path.Combine(dir, "failed"), ""), file);
+            ProcessFile(Folder(dir, failed, ""), file);
 
+            // The handler ends each line with "\n\r". A @status that isn't a boolean would move the file to FailedFolder.
+            Assert.Equal(new object[] { 12, "W=12\n\rW=13\n\r" },
+                HandlerXml.Row("SELECT filelength, filedata FROM dbo.importedfiles WHERE filename = @v", file));
             Assert.False(File.Exists(file));
-            object[] row = HandlerXml.Row("SELECT filelength, filedata FROM dbo.importedfiles WHERE filename = @v", file);
-            Assert.Equal(((string)row[1]).Length, row[0]);
-            Assert.StartsWith("line 1", (string)row[1]);
-            Assert.Contains("line 2", (string)row[1]);
+            Assert.False(Directory.Exists(failed));
         }
 
         [Fact]

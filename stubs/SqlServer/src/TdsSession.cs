@@ -4,7 +4,7 @@
 // - an RPC call of a stored procedure becomes SELECT * FROM the PostgreSQL function of the same name, each parameter
 //   passed by name without its @ (names unquoted in SQL Server's sense, so they fold to lower case); the output
 //   parameters take their values from the columns of the same name in the function's first row (its INOUT
-//   parameters), the return status is 0; a call without output parameters gets the function's rows as a result set;
+//   parameters), the return status is 0;
 // - a SQL batch, and sp_executesql with its parameters, run as SQL on PostgreSQL; result sets go back with their
 //   columns and rows, and the rows that INSERT, UPDATE and DELETE touch are counted;
 // - a PostgreSQL error goes back as a SQL Server error (number 2812 for a missing function, 50000 otherwise).
@@ -248,46 +248,41 @@ namespace SqlServer
 
         private void Rpc(BinaryWriter w, byte[] message)
         {
+            // One call (SqlClient's commands send one): the procedure's name or id, option flags, then the parameters.
             BinaryReader r = new BinaryReader(new MemoryStream(message));
             r.ReadBytes(r.ReadInt32() - 4);
+            int nameLength = r.ReadUInt16();
+            int procId = nameLength == 0xFFFF ? r.ReadUInt16() : 0;
+            string procedure = nameLength == 0xFFFF ? null : Encoding.Unicode.GetString(r.ReadBytes(2 * nameLength));
+            r.ReadUInt16();
+
+            // Parameters: name, status (1 = output), TYPE_INFO and value.
+            List<NpgsqlParameter> parameters = new List<NpgsqlParameter>();
+            List<string> outputs = new List<string>();
             while (r.BaseStream.Position < r.BaseStream.Length)
             {
-                int nameLength = r.ReadUInt16();
-                int procId = nameLength == 0xFFFF ? r.ReadUInt16() : 0;
-                string procedure = nameLength == 0xFFFF ? null : Encoding.Unicode.GetString(r.ReadBytes(2 * nameLength));
-                r.ReadUInt16();
-
-                // Parameters: name, status (1 = output), TYPE_INFO and value; up to the end or the next call's separator.
-                List<NpgsqlParameter> parameters = new List<NpgsqlParameter>();
-                List<string> outputs = new List<string>();
-                while (r.BaseStream.Position < r.BaseStream.Length && message[r.BaseStream.Position] != 0xFF)
-                {
-                    string name = Encoding.Unicode.GetString(r.ReadBytes(2 * r.ReadByte()));
-                    bool output = (r.ReadByte() & 0x01) != 0;
-                    TdsParamType type = TdsParamType.Read(r);
-                    parameters.Add(new NpgsqlParameter(name.TrimStart('@'), type.PgType) { Value = type.ReadValue(r) });
-                    outputs.Add(output ? name : null);
-                }
-
-                Connect();
-                if (procedure == null)
-                {
-                    if (procId != 10)
-                        throw new NotSupportedException("Only sp_executesql (procedure id 10) is supported by the SQL Server stand-in, not id " + procId + ".");
-                    // sp_executesql: @stmt, @params (the declarations, not needed here), then the statement's parameters.
-                    Execute(w, (string)parameters[0].Value, parameters.Skip(2).ToList(), DoneInProc);
-                    w.Write((byte)0x79);
-                    w.Write(0);
-                }
-                else
-                {
-                    CallFunction(w, procedure, parameters, outputs);
-                }
-                bool more = r.BaseStream.Position < r.BaseStream.Length;
-                WriteDone(w, DoneProc, (ushort)(more ? DoneMore : 0), 0, 0);
-                if (more)
-                    r.ReadByte();
+                string name = Encoding.Unicode.GetString(r.ReadBytes(2 * r.ReadByte()));
+                bool output = (r.ReadByte() & 0x01) != 0;
+                TdsParamType type = TdsParamType.Read(r);
+                parameters.Add(new NpgsqlParameter(name.TrimStart('@'), type.PgType) { Value = type.ReadValue(r) });
+                outputs.Add(output ? name : null);
             }
+
+            Connect();
+            if (procedure == null)
+            {
+                if (procId != 10)
+                    throw new NotSupportedException("Only sp_executesql (procedure id 10) is supported by the SQL Server stand-in, not id " + procId + ".");
+                // sp_executesql: @stmt, @params (the declarations, not needed here), then the statement's parameters.
+                Execute(w, (string)parameters[0].Value, parameters.Skip(2).ToList(), DoneInProc);
+                w.Write((byte)0x79);
+                w.Write(0);
+            }
+            else
+            {
+                CallFunction(w, procedure, parameters, outputs);
+            }
+            WriteDone(w, DoneProc, 0, 0, 0);
         }
 
         private void CallFunction(BinaryWriter w, string procedure, List<NpgsqlParameter> parameters, List<string> outputs)
@@ -306,17 +301,13 @@ namespace SqlServer
                 command.Parameters.AddRange(parameters.ToArray());
                 using (NpgsqlDataReader reader = command.ExecuteReader())
                 {
-                    if (outputs.All(o => o == null))
-                    {
-                        WriteResultSet(w, reader, DoneInProc);
-                    }
-                    else if (reader.Read())
+                    if (outputs.Any(o => o != null) && reader.Read())
                     {
                         row = new object[reader.FieldCount];
                         reader.GetValues(row);
                         for (int i = 0; i < reader.FieldCount; i++)
                             columns.Add(reader.GetName(i));
-                        types = columns.Select((c, i) => new TdsColumnType(reader.GetFieldType(i), reader.GetDataTypeName(i), row[i])).ToList();
+                        types = columns.Select((c, i) => new TdsColumnType(reader.GetFieldType(i))).ToList();
                     }
                 }
             }
@@ -389,8 +380,7 @@ namespace SqlServer
             if (columns.Count == 0)
                 return;
 
-            List<TdsColumnType> types = columns
-                .Select(i => new TdsColumnType(reader.GetFieldType(i), reader.GetDataTypeName(i), rows.Select(row => row[i]).ToArray())).ToList();
+            List<TdsColumnType> types = columns.Select(i => new TdsColumnType(reader.GetFieldType(i))).ToList();
             // COLMETADATA: count, then user type, flags (nullable), TYPE_INFO and name of each column.
             w.Write((byte)0x81);
             w.Write((ushort)columns.Count);
