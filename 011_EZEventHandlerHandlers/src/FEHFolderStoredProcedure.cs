@@ -134,7 +134,7 @@ namespace EZEventHandler.Handlers
 				while ((line = fReader.ReadLine()) != null)
 				{
 					sb.Append(line);
-					sb.Append("\n\r");
+					sb.Append("\r\n");
 
 				}
 				fReader.Close();

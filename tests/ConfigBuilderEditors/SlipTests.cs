@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.ConfigBuilderEditors
 {
-    /// <summary>Editors and lists that lost or misplaced configuration (issue 11).</summary>
+    /// <summary>Editors and lists that lost or misplaced configuration.</summary>
     public class SlipTests
     {
         [Fact]

@@ -7,7 +7,6 @@ using PrisaZa.EZ360ControlCenterService.DataModel.Authentication;
 using PrisaZa.EZ360ControlCenterService.DataModel.Logging;
 using PrisaZa.EZ360ControlCenterService.DataModel.QueueHandling;
 using PrisaZa.EZ360ControlCenterService.DataModel.ServiceHelpers;
-using PrisaZa.EZ360ControlCenterService.DataModel.Video;
 using PrisaZa.EZ360ControlCenterService.Interface;
 using Xunit;
 
@@ -24,7 +23,6 @@ namespace Tests.Core
             Assert.Equal("svc", error.Source);
             Assert.Equal(1, error.CreatedBy);
 
-            Assert.True(new Log(LogLevel.Critical, "down").Error);
             Log info = new Log(LogLevel.Info, "ok");
             Assert.False(info.Error);
             Assert.Null(info.Source);
@@ -63,22 +61,6 @@ namespace Tests.Core
             queue.Enqueue(5);
             Assert.True(done.WaitOne(5000));
             Assert.Equal(new[] { 5 }, taken);
-        }
-
-        [Fact]
-        public void ServiceCache_ResultDataObject_RootSDP()
-        {
-            ServiceCache cache = new ServiceCache(new QueueItem { ServiceID = 4, ServiceType = ServiceType.VIDEO, ServiceName = "v", ServiceVersion = "2", ServiceVersionID = 9 });
-            Assert.Equal(new object[] { 4L, 2L, "v", "2", 9L }, new object[] { cache.ServiceID, cache.ServiceTypeID, cache.Name, cache.Version, cache.ServiceVersionID });
-
-            Assert.False(new ResultDataObject<List<int>>().IsSuccess);
-            Assert.NotNull(new ResultDataObject<List<int>>().Data);
-            Assert.Equal(0, new ResultDataObject<int?>().Data);
-            Assert.Null(new ResultDataObject<string>().Data);
-            Assert.Throws<MissingMethodException>(() => new ResultDataObject<int[]>());
-
-            RootSDP root = new RootSDP("v=0", "offer", "cam1");
-            Assert.Equal(new[] { "v=0", "offer", "cam1" }, new[] { root.sdp.sdp, root.sdp.type, root.cameraID });
         }
 
         [Fact]

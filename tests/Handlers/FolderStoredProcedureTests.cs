@@ -41,8 +41,7 @@ namespace Tests.Handlers
 
             ProcessFile(Folder(dir, failed, ""), file);
 
-            // The handler ends each line with "\n\r". A @status that isn't a boolean would move the file to FailedFolder.
-            Assert.Equal(new object[] { 12, "W=12\n\rW=13\n\r" },
+            Assert.Equal(new object[] { 12, "W=12\r\nW=13\r\n" },
                 HandlerXml.Row("SELECT filelength, filedata FROM dbo.importedfiles WHERE filename = @v", file));
             Assert.False(File.Exists(file));
             Assert.False(Directory.Exists(failed));

@@ -22,7 +22,7 @@ namespace Tests.Watchers
             try
             {
                 Assert.True(Watch.Until(() => !File.Exists(first)), "the file stays in the watched folder");
-                Assert.Equal(new[] { "first\n\r" }, Watch.Rows("SELECT filedata FROM dbo.importedfiles WHERE filename = @v", first));
+                Assert.Equal(new[] { "first\r\n" }, Watch.Rows("SELECT filedata FROM dbo.importedfiles WHERE filename = @v", first));
             }
             finally
             {

@@ -78,8 +78,8 @@ namespace PrisaZa.EZ360ControlCenterService.DataModel.Logging
             ServiceVersionID = serviceVersionID;
             ConnectionGUID = connectionGUID;
 
-            // Error is true for LogLevel.Error and the more severe Critical; lower levels give false.
-            if (logLevel >= LogLevel.Error)
+            // Error is true only for LogLevel.Error; other levels give false.
+            if (logLevel == LogLevel.Error)
                 Error = true;
             else
                 Error = false;
