@@ -105,8 +105,7 @@ namespace EZEventHandler.Watchers
 
         /// <summary>
         /// The attributes are read in order. When a required one is missing or fails to parse, the
-        /// exception is only logged, so the fields read before it keep their values and the rest
-        /// keep their defaults.
+        /// exception is logged and rethrown, so SetUp fails and the disk is not watched.
         /// </summary>
         private void LoadXML(XmlNode node)
         {
@@ -148,6 +147,7 @@ namespace EZEventHandler.Watchers
                 catch (Exception e)
                 {
                     LOGGER.Log(Logger.CODE_DEFAULT_ERROR, "ezEventHandler", e);
+                    throw;
                 }
             }
         }

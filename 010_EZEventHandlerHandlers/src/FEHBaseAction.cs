@@ -45,12 +45,10 @@ namespace EZEventHandler.Handlers
         public abstract void EventHandlerProcess();
         
 
-        /// <summary>
-        /// Unlike FEHAction, this raises without a null check, so it throws if nobody subscribed.
-        /// </summary>
         protected void EndOfHandling()
         {
-            OnEndOfHandling();
+            if (OnEndOfHandling != null)
+                OnEndOfHandling();
         }
         
 

@@ -154,7 +154,7 @@ namespace EZEventHandler.Handlers
 			{
 				lock (this)
 				{
-					SqlConnection myConnection = new SqlConnection();
+					using SqlConnection myConnection = new SqlConnection();
 					myConnection.ConnectionString = connectionString;
 					myConnection.Open();
 
@@ -186,6 +186,7 @@ namespace EZEventHandler.Handlers
 					else
 					{
 						LOGGER.Log(Logger.CODE_DEFAULT_ERROR, "ezEventHandler", "Problem! Stored procedure returned value : " + myCallStatusParameter.Value.ToString(), EventLogEntryType.Error);
+						throw new Exception("Stored procedure returned value : " + myCallStatusParameter.Value.ToString());
 					}
 					myConnection.Close();
 
@@ -202,6 +203,7 @@ namespace EZEventHandler.Handlers
 				else
 				{
 					LOGGER.Log(Logger.CODE_DEFAULT_ERROR, "ezEventHandler", "SQL EXCEPTION #" + sex.Errors[0].Number + ". Message : " + sex.Message, System.Diagnostics.EventLogEntryType.Error);
+					throw;
 				}
 			}
 

@@ -51,14 +51,16 @@ namespace FEHSocket
             {
                 if (enabled)
                 {
-                    TcpClient tcp = new TcpClient();
-                    tcp.Connect(new IPEndPoint(IPAddress.Parse(IP), int.Parse(Port)));
-                    var networkStream = tcp.GetStream();
-                    networkStream.Write(bytes, 0, bytes.Length);
+                    using (TcpClient tcp = new TcpClient())
+                    {
+                        tcp.Connect(new IPEndPoint(IPAddress.Parse(IP), int.Parse(Port)));
+                        var networkStream = tcp.GetStream();
+                        networkStream.Write(bytes, 0, bytes.Length);
 
-                    // If Connect or Write throws, these closes are skipped.
-                    networkStream.Close();
-                    tcp.Close();
+                        // If Connect or Write throws, disposing the client closes the stream and socket.
+                        networkStream.Close();
+                        tcp.Close();
+                    }
                 }
             }
             catch (Exception ex)

@@ -278,8 +278,8 @@ namespace FEHStoredProcedure
                 if (_customName != null)
                     _customNameParam.Value = _customName;
 
-                // SqlExceptions are caught below and not rethrown, so only other exceptions reach
-                // ProcessMessage's catch and cause a failed-message file.
+                // SqlExceptions other than #22022 are rethrown below, so they reach ProcessMessage's
+                // catch and cause a failed-message file as other exceptions do.
                 _sqlCommand.ExecuteNonQuery();
 
                 if (_statusParam.Value != null && _statusParam.Value != DBNull.Value)
@@ -300,7 +300,10 @@ namespace FEHStoredProcedure
                 if (errid == 22022)
                     EldeTro.Logging.LogDebug(this, "Ignored exception occured (#22022). --> " + sqle.Message);
                 else
+                {
                     EldeTro.Logging.LogError(this, sqle);
+                    throw;
+                }
             }
         }
 

@@ -43,12 +43,13 @@ namespace FEHTextWriter
 	        {
                 // Opened in append mode on every message, so earlier lines stay and each message
                 // adds one line.
-                _file = new StreamWriter(_fileName, true, AppConfiguration.Encoding) {AutoFlush = true};
+                using (_file = new StreamWriter(_fileName, true, AppConfiguration.Encoding) {AutoFlush = true})
+                {
+	                _file.WriteLine("PORT : " + _message.PortName + " MESSAGE NO : " +
+	                                _message.MsgNumber + " DATA : " + _message.MessageString);
 
-	            _file.WriteLine("PORT : " + _message.PortName + " MESSAGE NO : " +
-	                            _message.MsgNumber + " DATA : " + _message.MessageString);
-
-	            _file.Close();
+	                _file.Close();
+                }
 	            Logging.Log(this, "Message from port " + _message.PortName + " , msg# " + _message.MsgNumber
 	                              + " saved to file: " + _fileName);
 	        }

@@ -36,7 +36,7 @@ namespace RAServer
 				RemotingConfiguration.Configure(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,"ezEventHandlerService.exe.config"), false);
 				RemotingServices.Marshal(this, "RAServer.rem");
 			}catch(System.Exception e){
-				if(LOGGER.IsLogToFile){LOGGER.LogToFile(Logger.CODE_DEFAULT_DEBUG,STR_EzEventHandler,e);}
+				LOGGER.Log(Logger.CODE_DEFAULT_ERROR,STR_EzEventHandler,e);
 			}
 		}
 

@@ -24,7 +24,7 @@ namespace Tests.Handlers
         }
 
         [Fact]
-        public void DiskCleanup_DeletesExactlyTheFilesThatPathMaskAndTimeSelect()
+        public void DiskCleanup_DeletesExactlyTheFilesThatPathMaskAndTimeSelect_AndEndsWithoutAListenerToo()
         {
             string root = TestHost.NewTempDir();
             string[] files = { "a/old.tmp", "a/new.tmp", "a/old.log", "a/sub/old.tmp", "b/old.tmp", "b/new.log", "b/sub/new.log" };
@@ -48,6 +48,9 @@ namespace Tests.Handlers
 
             Assert.Equal(new[] { "a/new.tmp", "a/old.log", "b/old.tmp", "b/sub/new.log" },
                 files.Where(f => File.Exists(Path.Combine(root, f))).ToArray());
+
+            // Nobody listening for its end event: it still ends quietly.
+            ((IFEHDiscSpaceAction)HandlerXml.Create("<DiskSpace Class=\"DiskCleanup\"><PathList /></DiskSpace>")).EventHandlerProcess();
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using EZEventHandler.Handlers;
@@ -45,6 +46,29 @@ namespace Tests.Handlers
                 HandlerXml.Row("SELECT filelength, filedata FROM dbo.importedfiles WHERE filename = @v", file));
             Assert.False(File.Exists(file));
             Assert.False(Directory.Exists(failed));
+        }
+
+        [Fact]
+        public void FolderStoredProcedure_MovesTheFileToFailedFolder_OnASqlErrorOrAFalseStatus()
+        {
+            // A procedure that stores nothing and says so.
+            using (SqlConnection connection = new SqlConnection(HandlerXml.ConnectionString))
+            using (SqlCommand command = new SqlCommand("CREATE OR REPLACE FUNCTION dbo.rejectfile(filename varchar, filelength int, filedata text,"
+                + " INOUT status boolean DEFAULT NULL) LANGUAGE sql AS 'SELECT false'", connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+            foreach (string procedure in new[] { "dbo.NoSuchProcedure", "dbo.RejectFile" })
+            {
+                string dir = TestHost.NewTempDir(), failed = Path.Combine(dir, "failed"), file = Path.Combine(dir, "in.txt");
+                File.WriteAllText(file, "W=12\r\n");
+
+                ProcessFile(Folder(dir, failed, "").Replace("dbo.ImportFile", procedure), file);
+
+                Assert.False(File.Exists(file));
+                Assert.Equal("W=12\r\n", File.ReadAllText(Assert.Single(Directory.GetFiles(failed))));
+            }
         }
 
         [Fact]

@@ -36,6 +36,11 @@ namespace Tests.Handlers
             // An error other than SQL Server's own keeps the message in FailedFolder.
             Assert.Equal("", Call(Sp + "ConnectionString=\"Nonsense=1\" FailedFolder=\"" + failed + "\\\" />", data));
             Assert.Equal(data, File.ReadAllText(Path.Combine(failed, "FailedMessage-COM3-42.txt")).TrimEnd());
+
+            // So does an error of SQL Server's own, e.g. a procedure that doesn't exist.
+            failed = TestHost.NewTempDir();
+            Call(Sp.Replace("dbo.ImportMessage", "dbo.NoSuchProcedure") + "ConnectionString=\"" + HandlerXml.ConnectionString + "\" FailedFolder=\"" + failed + "\" />", data);
+            Assert.Equal(data, File.ReadAllText(Path.Combine(failed, "FailedMessage-COM3-42.txt")).TrimEnd());
         }
 
         [Fact]
