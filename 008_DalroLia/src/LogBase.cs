@@ -48,8 +48,8 @@ namespace DalroLia
         }
         public virtual bool MatchExclusiveCodeFilter(string code)
         {
-            if (_exclusiveRegex == null) return false;
             if (_exclusiveAll) return true;
+            if (_exclusiveRegex == null) return false;
 
             foreach (Regex r in _exclusiveRegex)
             {

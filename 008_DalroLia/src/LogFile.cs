@@ -154,17 +154,23 @@ namespace DalroLia
                 zip.NewZip(ZIP_FILE_NAME);
             }
 
-            // Chilkat failures are saved to error.xml. The .bak file is deleted afterwards either
-            // way.
+            // Chilkat failures are saved to error.xml. The .bak file is deleted only once it is
+            // in the written archive; otherwise it is kept with its entries.
+            bool archived = true;
             if (!zip.AppendFiles(newLogFileName, true))
             {
                 zip.SaveLastError(ERROR_FILE_NAME);
+                archived = false;
             }
             if (zip.WriteZipAndClose() != true)
             {
                 zip.SaveLastError(ERROR_FILE_NAME);
+                archived = false;
             }
-            File.Delete(newLogFileName);
+            if (archived)
+            {
+                File.Delete(newLogFileName);
+            }
         }
 
         private void Write(string message)

@@ -144,11 +144,17 @@ namespace DalroLia
             {
                 try
                 {
-                    // Count and the first item are read without the lock; only this thread removes
-                    // items, so the first item stays in place while adding continues.
-                    if (logMessages.Count > 0)
+                    // Count and the first item are read under the lock the callers add under; only
+                    // this thread removes items, so the first item stays in place until it does.
+                    int count;
+                    string logMessage = null;
+                    lock (logMessages)
                     {
-                        string logMessage = logMessages[0];
+                        count = logMessages.Count;
+                        if (count > 0) logMessage = logMessages[0];
+                    }
+                    if (count > 0)
+                    {
                         // Encoded as ASCII first, so characters outside ASCII are sent as '?'.
                         string encodedLogMesage = Convert.ToBase64String(
                             Encoding.ASCII.GetBytes(logMessage));
@@ -192,7 +198,7 @@ namespace DalroLia
                                 logMessages.RemoveAt(logMessages.Count - 1);
                             } // while (logMessages.Count >= MaxBufferedMessagesCount)
                         }
-                    } // if (logMessages.Count > 0)
+                    } // if (count > 0)
                     else
                     {
                         // Polls every 500 ms while the queue is empty.

@@ -394,16 +394,17 @@ namespace DalroLia
 
         public void LogToFile(string code, string msg1, StackTrace st)
         {
+            string msg2 = st.ToString();
             if (IsLogToFile)
             {
                 _Log(code,
                     msg1,
-                    string.Empty,
+                    msg2,
                     EventLogEntryType.Information,
                     typeof(LogFile));
                 _Log(code,
                     msg1,
-                    string.Empty,
+                    msg2,
                     EventLogEntryType.Information,
                     typeof(LogFile2));
             }
@@ -411,7 +412,7 @@ namespace DalroLia
             {
                 _Log(code,
                     msg1,
-                    string.Empty,
+                    msg2,
                     EventLogEntryType.Information,
                     typeof(LogConsole));
             }
@@ -639,8 +640,10 @@ namespace DalroLia
                                 }
                                 // Writes to the local machine's Application log under the logger's
                                 // own source.
-                                EventLog source = new EventLog(ErrorLogName, ".", ErrorSourceLogName);
-                                source.WriteEntry(eX.Message, EventLogEntryType.Error);
+                                using (EventLog source = new EventLog(ErrorLogName, ".", ErrorSourceLogName))
+                                {
+                                    source.WriteEntry(eX.Message, EventLogEntryType.Error);
+                                }
                             }
                             catch
                             {

@@ -64,6 +64,29 @@ namespace Tests.Core
         }
 
         [Fact]
+        public void EventQueue_RaisesAgainForAnItemAddedWhileTheHandlerHoldsTheLock()
+        {
+            EventQueue<int> queue = new EventQueue<int>();
+            List<int> taken = new List<int>();
+            ManualResetEvent done = new ManualResetEvent(false);
+            queue.OnEnqueue += (s, e) =>
+            {
+                int i;
+                while (queue.TryDequeue(out i)) taken.Add(i);
+                if (taken.Count == 1)
+                {
+                    // The queue is drained; 6's own task finds the lock still taken.
+                    queue.Enqueue(6);
+                    Thread.Sleep(500);
+                }
+                else done.Set();
+            };
+            queue.Enqueue(5);
+            Assert.True(done.WaitOne(5000));
+            Assert.Equal(new[] { 5, 6 }, taken);
+        }
+
+        [Fact]
         public void AddressProvider_RoundRobin_SetAddressMovesToFront()
         {
             AddressProvider provider = new AddressProvider(new List<string> { "a", "b", "c" });

@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
@@ -39,6 +40,29 @@ namespace Tests.DalroLia
             Assert.Contains("[E00] {s} error", console);
             Assert.DoesNotContain("info", console);
             Assert.DoesNotContain("alert", console);
+
+            // An exclusive filter of only "*" excludes every code.
+            console = LoggerDomain.Run(LoggerDomain.Console("*", "*"), () => Logger.Instance.Log(Logger.CODE_DEFAULT_ERROR, "s", "error"));
+            Assert.DoesNotContain("error", console);
+        }
+
+        [Fact]
+        public void CommentInsideALoggerGroupIsSkipped()
+        {
+            string console = LoggerDomain.Run(LoggerDomain.Console("*", "").Replace("<consoleLog>", "<consoleLog><!-- screen -->"),
+                () => Logger.Instance.Log(Logger.CODE_DEFAULT_INFO, "s", "loaded"));
+
+            Assert.Contains("[I00] {s} loaded", console);
+        }
+
+        [Fact]
+        public void LogToFileWithAStackTraceWritesTheTrace()
+        {
+            string console = LoggerDomain.Run(LoggerDomain.Console("*", ""),
+                () => Logger.Instance.LogToFile(Logger.CODE_DEFAULT_INFO, "s", new StackTrace()));
+
+            Assert.Contains("[I00] {s} ", console);
+            Assert.Contains(nameof(LogToFileWithAStackTraceWritesTheTrace), console);
         }
 
         [Theory]
@@ -61,6 +85,7 @@ namespace Tests.DalroLia
             string log = Path.Combine(TestHost.BinDir, name + ".log");
             string error = Path.Combine(TestHost.BinDir, "error.xml");
             File.Delete(error);
+            string[] baks = Directory.GetFiles(TestHost.BinDir, "*.bak");
             try
             {
                 // Past maxSizeBeforeDeflate (0 KB) the second entry moves the log into the zip first.
@@ -79,6 +104,8 @@ namespace Tests.DalroLia
             {
                 File.Delete(log);
                 File.Delete(error);
+                // The locked zip keeps the moved-aside log as a .bak beside it.
+                foreach (string bak in Directory.GetFiles(TestHost.BinDir, "*.bak").Except(baks)) File.Delete(bak);
             }
         }
 

@@ -96,6 +96,9 @@ namespace dalroLia.Configuration
 			// branch can run and it runs once per child with that child as xmlNode.
 			for (int i = 0; i < node.ChildNodes.Count; i++)
 			{
+				// Comments have no attributes; only elements are loggers or codes.
+				if (node.ChildNodes[i].NodeType != XmlNodeType.Element)
+					continue;
 				//Log File
                 if (node.Name == LogFile2.NODE_NAME)
 				{
