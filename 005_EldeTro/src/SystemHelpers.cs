@@ -7,17 +7,17 @@ namespace EldeTro
     public class SystemHelpers
     {
         /// <summary>
-        /// The layout holds addresses and the PID in 32-bit fields, so it matches the native
-        /// structure only in a 32-bit process.
+        /// The addresses and the PIDs are pointer-sized, so the layout matches the native
+        /// structure in a 32-bit and in a 64-bit process.
         /// </summary>
         private struct PROCESS_BASIC_INFORMATION
         {
             public readonly int ExitStatus;
-            public readonly int PebBaseAddress;
-            public readonly int AffinityMask;
+            public readonly IntPtr PebBaseAddress;
+            public readonly UIntPtr AffinityMask;
             public readonly int BasePriority;
-            public readonly UInt32 UniqueProcessId;
-            public readonly UInt32 InheritedFromUniqueProcessId;
+            public readonly UIntPtr UniqueProcessId;
+            public readonly UIntPtr InheritedFromUniqueProcessId;
         }
 
         [DllImport("ntdll.dll", PreserveSig = true)]
@@ -25,7 +25,7 @@ namespace EldeTro
 
 
         [DllImport("kernel32.dll")]
-        private static extern bool TerminateProcess(UInt32 hProcess, int exitCode);
+        private static extern bool TerminateProcess(IntPtr hProcess, int exitCode);
 
         /// <summary>
         /// Kills child processes first, depth-first, matched by parent PID, and then kills the
@@ -41,23 +41,25 @@ namespace EldeTro
                 try
                 {
                     // Class 0 is ProcessBasicInformation, which supplies the parent PID in
-                    // InheritedFromUniqueProcessId.
-                    NtQueryInformationProcess(process.Handle, 0, ref pbInfo, (uint)Marshal.SizeOf(pbInfo), out returnLength);
-                    if (pbInfo.InheritedFromUniqueProcessId == processID)
+                    // InheritedFromUniqueProcessId; a status other than 0 (STATUS_SUCCESS) leaves it unfilled.
+                    if (NtQueryInformationProcess(process.Handle, 0, ref pbInfo, (uint)Marshal.SizeOf(pbInfo), out returnLength) == 0
+                        && (UInt32)pbInfo.InheritedFromUniqueProcessId == processID)
                     {
                         // Recursion ends only when no more children are found; a reused PID can
                         // pull in processes that are not true descendants.
-                        TerminateProcessTree(process.Handle, pbInfo.UniqueProcessId, exitCode); 
+                        TerminateProcessTree(process.Handle, (UInt32)pbInfo.UniqueProcessId, exitCode); 
                     }
                 }
                 catch (Exception)
                 { 
                 }
+                finally
+                {
+                    process.Dispose();
+                }
             }
 
-            // The handle is cast to a 32-bit value, which holds the full value only in a 32-bit
-            // process.
-            TerminateProcess((UInt32)hProcess, exitCode);
+            TerminateProcess(hProcess, exitCode);
         }
     }
 }

@@ -115,16 +115,20 @@ namespace EldeTro
                 return null;
             }
 
-            if (connectionStrings.ContainsKey(key))
+            // A reload on the watcher's thread fills the table under the same lock.
+            lock (Padlock)
             {
-                var connectionString = (string)connectionStrings[key];
-                if (logger != null)
+                if (connectionStrings.ContainsKey(key))
                 {
-                    logger.LogDebug(GetType().Name,
-                                    string.Format("Connection string for the {0} has been found.",
-                                                  key));
+                    var connectionString = (string)connectionStrings[key];
+                    if (logger != null)
+                    {
+                        logger.LogDebug(GetType().Name,
+                                        string.Format("Connection string for the {0} has been found.",
+                                                      key));
+                    }
+                    return connectionString;
                 }
-                return connectionString;
             }
 
             if (logger != null)
@@ -170,8 +174,12 @@ namespace EldeTro
             
             try
             {
-                // A new watcher is created on every load and the old one is not disposed; the
+                // A new watcher is created on every load and the old one is disposed; the
                 // handler detaches itself from the watcher that raised the change.
+                if (watcher != null)
+                {
+                    watcher.Dispose();
+                }
                 watcher = new FileSystemWatcher(Path.GetDirectoryName(localConfig.FilePath))
                        {
                            Filter = Path.GetFileName(localConfig.FilePath),
@@ -234,11 +242,12 @@ namespace EldeTro
                 }
 
                 // A service matches when its localpath without the last "/" segment equals the
-                // application path, ignoring case. For example, "/app/svc.asmx" matches "/app".
+                // application path without a trailing "/", ignoring case. For example, "/app/svc.asmx"
+                // matches "/app", and "/svc.asmx" matches the site root "/".
                 var serv = serviceNodes.Cast<XmlNode>()
                                 .Select(node => new {node, localPath = node.Attributes["localpath"].Value.ToLower()})
                                 .Select(e => new {e, localDir = e.localPath.Substring(0, e.localPath.LastIndexOf("/"))})
-                                .Where(e => e.localDir == applicationPath.ToLower())
+                                .Where(e => e.localDir == applicationPath.TrimEnd('/').ToLower())
                                 .Select(e => e.e.node)
                                 .FirstOrDefault();
                 // Without a matching service the load still counts as complete; the flags keep
@@ -327,16 +336,26 @@ namespace EldeTro
         {
             // The handler detaches itself because watchers often raise several Changed events for
             // one save; the reload then attaches a new watcher.
-            watcher.Changed -= WatcherChanged;
+            ((FileSystemWatcher)sender).Changed -= WatcherChanged;
             if (logger != null)
             {
                 logger.LogWarning(GetType().Name,
                                   string.Format("Global configuration reload (file changed) ({0})", applicationPath));
             }
 
-            // The reload runs on the watcher's thread without taking Padlock, so it can overlap
-            // with Instance calls.
-            LoadConfigurationFromFile();
+            // The reload runs on the watcher's thread under Padlock, so it never overlaps with
+            // Instance calls, connection string lookups or another reload. A failed reload is not
+            // thrown on this thread: it leaves NeedReload set, so the next Instance call loads again.
+            try
+            {
+                lock (Padlock)
+                {
+                    LoadConfigurationFromFile();
+                }
+            }
+            catch (Exception)
+            {
+            }
         }
 
         #endregion
@@ -344,7 +363,7 @@ namespace EldeTro
         #region Private fields.
 
         /// <summary>
-        /// Guards both creating the singleton and reloading it through Instance.
+        /// Guards creating the singleton, every reload and the connection string lookups.
         /// </summary>
         private static readonly object Padlock = new object();
         private readonly ILogger logger;

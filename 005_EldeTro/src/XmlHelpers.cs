@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
@@ -64,7 +65,7 @@ namespace EldeTro
             if (attribute == null)
                 throw new XmlException(string.Format("Attribute not found: {0} in {1}.", attrName, root.Name));
 
-            return (T)Convert.ChangeType(attribute.Value, typeof(T));
+            return (T)Convert.ChangeType(attribute.Value, typeof(T), CultureInfo.InvariantCulture);
         }
 
         public static T TryGetAttrValue<T>(XElement rootNode, string attributeName, T defaultValue)
@@ -93,7 +94,7 @@ namespace EldeTro
             if (attribute == null)
                 throw new XmlException(string.Format("Attribute not found: {0} in {1} in {2}.", attrName, nodeName, root.Name));
 
-            return (T)Convert.ChangeType(attribute.Value, typeof(T));
+            return (T)Convert.ChangeType(attribute.Value, typeof(T), CultureInfo.InvariantCulture);
         }
 
         public static T TryGetAttrValue<T>(XElement root, string nodeName, string attrName, T defaultValue)

@@ -19,15 +19,14 @@ namespace EldeTro.Utils
             string destination2 = Path.Combine(Environment.CurrentDirectory, fileName);
 
             // Clears both known config names first, so a stale file of the other extension cannot
-            // linger and File.Copy does not fail on an existing file.
+            // linger; File.Copy overwrites an earlier copy of any other extension.
             DeleteFromWorkingFolder(locationAssembly);
 
-            File.Copy(source, destination);
+            File.Copy(source, destination, true);
 
-            // Skips the second copy when both folders are the same, which would otherwise throw
-            // because the file already exists.
+            // Skips the second copy when both folders are the same.
             if (destination != destination2)
-                File.Copy(source, destination2);
+                File.Copy(source, destination2, true);
         }
 
         public static void DeleteFromWorkingFolder(Type locationAssembly)

@@ -244,7 +244,7 @@ namespace EZConfiguration
                 using (
                     var reader =
                         XmlReader.Create(new FileStream(filePath, FileMode.Open, FileAccess.Read,
-                            FileShare.ReadWrite | FileShare.Delete)))
+                            FileShare.ReadWrite | FileShare.Delete), new XmlReaderSettings { CloseInput = true }))
                 {
                     return XElement.Load(reader);
                 }

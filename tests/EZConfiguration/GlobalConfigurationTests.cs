@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Threading;
+using System.Web;
+using System.Web.Hosting;
 using System.Xml.Linq;
 using EldeTro;
 using EZConfiguration;
@@ -69,6 +72,12 @@ namespace Tests.EZConfiguration
             });
         }
 
+        [Fact]
+        public void WebserviceConfigServesTheSiteRootAndReloadsOnChange()
+        {
+            InShadowDomain(probe => Assert.Equal(new[] { "one", "two" }, probe.WebserviceConfigAtSiteRoot()));
+        }
+
         private static void InShadowDomain(Action<ShadowProbe> test)
         {
             string cache = TestHost.NewTempDir();
@@ -107,6 +116,29 @@ namespace Tests.EZConfiguration
             var cfg = new GlobalConfiguration();
             cfg.Load();
             return new[] { cfg.FilePath, cfg.Encrypted.ToString(), cfg.Id, cfg.Version, cfg.Get(ConfigurationKind.EH).Name.LocalName };
+        }
+
+        // An application at the site root ("/") with one service, whose file then changes.
+        public string[] WebserviceConfigAtSiteRoot()
+        {
+            string path = Path.Combine(ConfigDir, "services.xml");
+            string xml = "<prisaZa id=\"1\" version=\"1\" systemName=\"s\"><ezWebservice performanceAuditConnectionString=\"\">" +
+                         "<service localpath=\"/Svc.asmx\" accessControl=\"false\" performanceAudit=\"false\"><key name=\"db\" value=\"{0}\" /></service>" +
+                         "</ezWebservice></prisaZa>";
+            File.WriteAllText(path, string.Format(xml, "one"));
+            // The first load, before any HTTP request, waits for one (and sets the logger up outside a request).
+            WebserviceCachedConfig config = WebserviceCachedConfig.Instance;
+            HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", ConfigDir, "Svc.asmx", "", new StringWriter()));
+            config = WebserviceCachedConfig.Instance;
+            string first = config.GetConnectionString("db");
+
+            // The watcher reloads the changed file on its own thread.
+            File.WriteAllText(path, string.Format(xml, "two"));
+            for (int i = 0; i < 100 && config.GetConnectionString("db") != "two"; i++)
+            {
+                Thread.Sleep(100);
+            }
+            return new[] { first, config.GetConnectionString("db") };
         }
 
         public string[] CreateAndSave()

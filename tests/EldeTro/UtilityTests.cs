@@ -6,6 +6,7 @@ using System.Timers;
 using EldeTro;
 using EldeTro.Exceptions;
 using EldeTro.Services.Database;
+using EldeTro.Services.WindowsService;
 using EldeTro.Utils;
 using Xunit;
 
@@ -30,6 +31,13 @@ namespace Tests.EldeTro
             Assert.Throws<SqlConnectionStringModifierException>(() => modifier.Modify("Server=x;Database=db", "db1"));
             Assert.Throws<SqlConnectionStringModifierException>(() => modifier.Modify("", "db1"));
             Assert.Throws<SqlConnectionStringModifierException>(() => modifier.Modify("Database=@@DATABASENAME@@", null));
+        }
+
+        [Fact]
+        public void WinServiceFileLocatorLeavesTheArgumentsOut()
+        {
+            var locator = new WinServiceFileLocatorService(new ImagePath(@"""C:\Program Files\Svc\svc.exe"" -config C:\Svc\svc.config.xml"));
+            Assert.Equal(@"C:\Program Files\Svc\svc.exe", locator.GetFilePath("svc"));
         }
 
         [Fact]
@@ -110,6 +118,21 @@ namespace Tests.EldeTro
                 Assert.True(fired.Wait(5000));
                 Assert.False(timer.Enabled);
                 timer.Close();
+            }
+        }
+
+        private class ImagePath : IServiceImagePathService
+        {
+            private readonly string path;
+
+            public ImagePath(string path)
+            {
+                this.path = path;
+            }
+
+            public string GetServiceImagePath(string serviceName)
+            {
+                return path;
             }
         }
     }

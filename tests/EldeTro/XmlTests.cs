@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
@@ -74,6 +75,23 @@ namespace Tests.EldeTro
             Assert.Equal("d", XmlHelpers.TryGetXElementValue(Root, "none", "d"));
             Assert.Empty(XmlHelpers.TryGetNodes(node, "none"));
             Assert.Empty(XmlHelpers.TryGetNodes(null, "sub"));
+        }
+
+        [Fact]
+        public void XmlHelpersReadNumbersAsWrittenUnderACommaCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                XElement root = XElement.Parse("<root v=\"1.5\"><sub v=\"2.25\" /></root>");
+                Assert.Equal(1.5m, XmlHelpers.GetAttrValue<decimal>(root, "v"));
+                Assert.Equal(2.25m, XmlHelpers.GetAttrValue<decimal>(root, "sub", "v"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

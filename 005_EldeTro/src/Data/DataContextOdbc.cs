@@ -139,12 +139,14 @@ namespace EldeTro.Data
                 {
                     Logging.LogDebug(this, "Executing: {0}.", this);
 
-                    OdbcDataReader reader = cmd.ExecuteReader();
-
-                    DataSet ds = ConvertDataReaderToDataSet(reader);
-                    // Each query writes a separate DataSet document into the same writer, so two
-                    // queries give two root elements back to back.
-                    ds.WriteXml(sw);
+                    using (cmd)
+                    using (OdbcDataReader reader = cmd.ExecuteReader())
+                    {
+                        DataSet ds = ConvertDataReaderToDataSet(reader);
+                        // Each query writes a separate DataSet document into the same writer, so two
+                        // queries give two root elements back to back.
+                        ds.WriteXml(sw);
+                    }
                 }
                 return sb.ToString();
             }

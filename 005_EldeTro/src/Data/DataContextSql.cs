@@ -53,6 +53,8 @@ namespace EldeTro.Data
                 // Output parameter values are filled in on these same parameter objects once the
                 // call returns.
                 command.ExecuteNonQuery();
+                // Releases the parameters, so that the next Execute can add them to its own command.
+                command.Parameters.Clear();
             }
         }
 

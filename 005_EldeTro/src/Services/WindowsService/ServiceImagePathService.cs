@@ -10,10 +10,10 @@ namespace EldeTro.Services.WindowsService
             var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subKey);
             if (key != null)
             {
-                var result = key.GetValue("ImagePath").ToString();
+                var result = key.GetValue("ImagePath");
                 key.Close();
 
-                return result;
+                return result == null ? null : result.ToString();
             }
 
             return null;

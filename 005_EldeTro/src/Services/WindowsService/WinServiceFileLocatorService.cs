@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace EldeTro.Services.WindowsService
 {
@@ -21,12 +22,14 @@ namespace EldeTro.Services.WindowsService
             serviceImagePath = Environment.ExpandEnvironmentVariables(serviceImagePath);
             serviceImagePath = serviceImagePath.Replace("\"", string.Empty);
 
-            var ext = Path.GetExtension(serviceImagePath);
+            // The executable ends at the first extension followed by a space (its arguments) or the end.
+            var executable = Regex.Match(serviceImagePath, @"^.*?\.[^.\\/\s]{3}(?=\s|$)").Value;
+            var ext = Path.GetExtension(executable);
             if (string.IsNullOrEmpty(ext) || ext.Length < 4)
                 throw new Exception(string.Format("{0} => unsupported service image path '{1}'.", serviceName, serviceImagePath));
 
             ext = ext.Substring(0, 4);
-            return Path.ChangeExtension(serviceImagePath, ext);
+            return Path.ChangeExtension(executable, ext);
         }
     }
 }
