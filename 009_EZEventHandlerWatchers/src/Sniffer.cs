@@ -164,7 +164,7 @@ namespace EZEventHandler.Watchers
             {
                 LOGGER.LogToFile(Logger.CODE_DEFAULT_INFO, string.Format("Stopped sniffer on {0}", address));
             }
-            catch (SocketException e) when (e.Message.StartsWith("A message sent on a datagram socket was larger"))
+            catch (SocketException e) when (e.SocketErrorCode == SocketError.MessageSize)
             {
                 MultithreadingControlBool param = (MultithreadingControlBool)ar.AsyncState;
                 if (!param.GetValue() && _continueCapturing)

@@ -54,8 +54,8 @@ namespace EZEventHandler.Watchers
 
 
         /// <summary>
-        /// Returns false only when IPPort is missing. A missing or invalid Length attribute makes
-        /// int.Parse throw here instead.
+        /// Returns false only when IPPort is missing. A missing Length attribute means 8000, as in
+        /// ConfigBuilder; an invalid one makes int.Parse throw here instead.
         /// </summary>
         private bool LoadFromXml()
         {
@@ -77,7 +77,7 @@ namespace EZEventHandler.Watchers
                 _eofStrings = new string[]{ "\r\n" };
             }
 
-            _maxLength = int.Parse(xmlSnifferNode.Attributes["Length"]?.Value);
+            _maxLength = int.Parse(xmlSnifferNode.Attributes["Length"]?.Value ?? "8000");
 
             bool loopbackAddressEnabled;
             if (bool.TryParse(xmlSnifferNode.Attributes["LoopbackAddressEnabled"]?.Value, out loopbackAddressEnabled))
@@ -265,8 +265,8 @@ namespace EZEventHandler.Watchers
         }
 
         /// <summary>
-        /// Extracts at most one message per incoming packet, so bytes left after the first message
-        /// wait until the next packet from the same sender.
+        /// Extracts every complete message in the buffer; bytes left after the last one wait for
+        /// the next packet from the same sender.
         /// </summary>
         private void ParseData(string remoteEndPoint, IPAddress ipAddress)
         {
@@ -322,6 +322,11 @@ namespace EZEventHandler.Watchers
                 // Enqueue before Set, so that the waiting consumer finds the item when it wakes.
                 bufferedActionData.Enqueue(data);
                 processActionDataAutoEvent.Set();
+                // A further message already in the buffer is cut now, not left for the next packet.
+                if (Buffer.Count > 0)
+                {
+                    ParseData(remoteEndPoint, ipAddress);
+                }
             }
         }
 

@@ -243,9 +243,11 @@ namespace EZEventHandler.Watchers
                     processActionDataAutoEvent.WaitOne();
                     if (bufferedActionData.Count > 0)
                     {
-                        // Peek, not Dequeue: the item stays queued until all its actions have been
-                        // started, and is removed only afterwards.
-                        SnifferData snifferData = bufferedActionData.Peek();
+                        // Removed before its actions are built, so an item whose actions fail is
+                        // not handled again; the re-signal lets the items behind it follow.
+                        SnifferData snifferData = bufferedActionData.Dequeue();
+                        if (bufferedActionData.Count > 0)
+                            processActionDataAutoEvent.Set();
                         var actions = new List<object>();
 
                         var obj = ClassFactoryNamespace.ClassFactory.CreateObject(snifferData.XmlNode);
@@ -308,7 +310,7 @@ namespace EZEventHandler.Watchers
                                 }
                                 else
                                 {
-                                    LOGGER.Log(Logger.CODE_DEFAULT_ERROR, $"Action not found (missing dll file?): {(snifferData.XmlNode.Attributes["Class"].Value)}");
+                                    LOGGER.Log(Logger.CODE_DEFAULT_ERROR, $"Action not found (missing dll file?): {(snifferData.XmlNode.Attributes["Class"] ?? snifferData.XmlNode.Attributes["class"]).Value}");
                                 }
                             }
                             else
@@ -320,13 +322,6 @@ namespace EZEventHandler.Watchers
                                 ).Start();
                             }
                         }
-                        // remove from queue
-                        bufferedActionData.Dequeue();
-                        // Without this re-signal, items queued during one pass would wait until
-                        // the next parser signal arrives.
-                        if (bufferedActionData.Count > 0)
-                            processActionDataAutoEvent.Set();
-
                     }
                 }
                 catch (Exception exc)

@@ -27,7 +27,7 @@ namespace EZEventHandler.Watchers
 		protected Boolean logInfo;
 		protected String name = "";
 		protected ThreadCounterClass threadCounter;
-		protected Queue fileQueue = new Queue();
+		protected Queue fileQueue = Queue.Synchronized(new Queue());
         protected string fileFilter;
         private string outputTemplateFilename = string.Empty;
 		private Int32 timeoutFileProcessing = 0;
@@ -152,8 +152,8 @@ namespace EZEventHandler.Watchers
 		}
 
 		/// <summary>
-		/// Runs on a FileSystemWatcher thread and enqueues into the same non-synchronized Queue
-		/// that the polling thread reads.
+		/// Runs on a FileSystemWatcher thread and enqueues into the same synchronized Queue that
+		/// the polling thread reads.
 		/// </summary>
 		private void FolderContentChanged( object sender, FileSystemEventArgs e )
 		{

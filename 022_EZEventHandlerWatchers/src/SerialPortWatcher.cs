@@ -460,15 +460,15 @@ namespace EZEventHandler.Watchers
             // Each SetUp re-reads the stored configuration, so a restart picks up the full port
             // settings again.
             _actionThread = null;
+            // Closing first lets SetUp run again on a port that is still open from an earlier
+            // call: LoadXml can't set the name of an open port.
+            if (_port.IsOpen)
+            {
+                _port.Close();
+            }
             LoadXml(_baseXmlElement);
             if (Enabled)
             {
-                // Closing first lets SetUp run again on a port that is still open from an earlier
-                // call.
-                if (_port.IsOpen)
-                {
-                    _port.Close();
-                }
                 try
                 {
                     _port.Open();
@@ -497,6 +497,9 @@ namespace EZEventHandler.Watchers
                 Logging.LogDebug(this, "Flow control: " + _port.Handshake);
                 if (_static)
                 {
+                    // Handlers of an earlier SetUp are dropped, so each message runs once.
+                    _fehActions.Clear();
+                    _sehActions.Clear();
                     CreateAction(null);
                 }
                 // The timer starts only for enabled ports, after the port is open.

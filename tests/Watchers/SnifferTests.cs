@@ -79,6 +79,35 @@ namespace Tests.Watchers
         }
 
         [Fact]
+        public void SocketSniffer_HandsOnEveryFrame_PastAFailingEntry()
+        {
+            string dir = TestHost.NewTempDir(), file = Path.Combine(dir, "tcp.log");
+            int port = Watch.FreePort(), failing = Watch.FreePort();
+            // A class that is no handler, named by the lower-case attribute, beside a TextWriter.
+            var entry = Watch.Entry(SniffedEntry(port, "Tcp", file).Replace("Class=\"TextWriter\"", "class=\"PlainPlugin\"")
+                .Replace(" />", "><Log Class=\"TextWriter\" FileName=\"" + file + "\" /></Socket>"));
+            // A comment in the entry: its actions can't be built.
+            var broken = Watch.Entry(SniffedEntry(failing, "Tcp", Path.Combine(dir, "failing.log")).Replace(" />", "><!-- note --></Socket>"));
+            SocketSniffer sniffer = new SocketSniffer { AliveInterval = 60 };
+            sniffer.AddSniffer(entry);
+            sniffer.AddSniffer(broken);
+            sniffer.SetUp();
+            try
+            {
+                Assert.True(SendUntil(() => SendTcp(port, "A1\r\n"), () => Watch.Read(file).Contains("DATA : A1\r\n")), "frame not handed to TextWriter");
+                SendTcp(failing, "F1\r\n");
+                // Two messages in one packet, and nothing after them.
+                SendTcp(port, "A2\r\nA3\r\n");
+                Assert.True(Watch.Until(() => Watch.Read(file).Contains("DATA : A3\r\n")), "TextWriter wrote: " + Watch.Read(file));
+                Assert.Contains("DATA : A2\r\n", Watch.Read(file));
+            }
+            finally
+            {
+                sniffer.SetDown();
+            }
+        }
+
+        [Fact]
         public void SocketWatcherSniffingBranch_CapturesTcpFrameOnLoopback()
         {
             string file = Path.Combine(TestHost.NewTempDir(), "tcp.log");

@@ -145,6 +145,14 @@ namespace Tests.Watchers
                     com.Write("C");
                     Assert.True(Watch.Until(() => Watch.Read(file).Contains("DATA : C")), "TextWriter wrote: " + Watch.Read(file));
                     Assert.Contains("MESSAGE NO : 1 DATA : C", Watch.Read(file));
+
+                    // Set down and up again, the same watcher hands each message to its handler once.
+                    watcher.SetDown();
+                    watcher.SetUp();
+                    com.Write("D");
+                    Assert.True(Watch.Until(() => Watch.Read(file).Contains("DATA : D")), "TextWriter wrote: " + Watch.Read(file));
+                    Thread.Sleep(500);
+                    Assert.Equal(1, Regex.Matches(Watch.Read(file), "DATA : D").Count);
                 }
                 finally
                 {
