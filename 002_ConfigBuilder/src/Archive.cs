@@ -1359,7 +1359,15 @@ namespace ConfigBuilder
 			// Without the shell, FileName must be the path of the executable itself.
 			pProcess.StartInfo.UseShellExecute = false;
 
-			pProcess.Start();
+			try
+			{
+				pProcess.Start();
+			}
+			catch(System.Exception ex)
+			{
+				MessageBox.Show(this,"Failed to add key >> " + ex.Message,"Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				return;
+			}
 			// Blocks the dialog until the import process ends.
 			pProcess.WaitForExit();
 			
@@ -1369,6 +1377,7 @@ namespace ConfigBuilder
 			{
 				MessageBox.Show(this,"Failed to add key","Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
 			}
+			pProcess.Dispose();
 		}
 	}
 }

@@ -548,6 +548,7 @@ namespace ConfigBuilder
 					attr = baseXmlElement.OwnerDocument.CreateAttribute("Mode");
 					// A new section defaults to OLDERS with a zero span and "Use" set to false.
 					attr.Value = "OLDERS";
+					timeMode.Value = attr.Value;
 					rootNode.Attributes.Append(attr);
 
 					baseXmlElement.AppendChild(rootNode);					
@@ -594,9 +595,9 @@ namespace ConfigBuilder
 		private bool SavePathsList()
 		{
 			XmlNode rootNode = baseXmlElement.SelectSingleNode("PathList");
-			// Existing Path children are cleared before the row check, then rebuilt one per grid
-			// row.
-			if (rootNode.HasChildNodes)
+			// Existing Path children are cleared only when there are rows, then rebuilt one per
+			// grid row.
+			if (rootNode.HasChildNodes && pathsList.Rows.Count > 0)
 				rootNode.RemoveAll();
 
 			XmlNode node = null;

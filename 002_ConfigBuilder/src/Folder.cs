@@ -1508,7 +1508,15 @@ namespace ConfigBuilder
 			// With UseShellExecute false, the Exec path is started directly as an executable with
 			// the arguments built above.
 			keyAdd.StartInfo.UseShellExecute = false;
-			keyAdd.Start();
+			try
+			{
+				keyAdd.Start();
+			}
+			catch(Exception ex)
+			{
+				MessageBox.Show(this, "Failed to add key >> " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			// Blocks the UI thread until the import process exits. A nonzero exit code is the only
 			// failure signal checked.
 			keyAdd.WaitForExit();
@@ -1516,6 +1524,7 @@ namespace ConfigBuilder
 			{
 				MessageBox.Show(this, "Failed to add key", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
+			keyAdd.Dispose();
 		}
 
 		private static string QuoteArgument(string value)

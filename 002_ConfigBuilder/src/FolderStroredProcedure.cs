@@ -972,7 +972,16 @@ namespace ConfigBuilder
             // With shell execution off, FileName must be the executable itself, not a document or
             // association.
             process.StartInfo.UseShellExecute = false;
-            process.Start();
+            try
+            {
+                process.Start();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, "Failed to add key >> " + ex.Message, "Error",
+                    MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                return;
+            }
             // This blocks the UI thread until the import process exits.
             process.WaitForExit();
 			// A non-zero exit code is the only failure signal; the process output is not read.
@@ -981,6 +990,7 @@ namespace ConfigBuilder
 				MessageBox.Show(this, "Failed to add key", "Error",
 					MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
 			}
+            process.Dispose();
         }
 
         // Wraps a value in quotes so that it reaches the process as a single argument,

@@ -1377,7 +1377,7 @@ namespace ConfigBuilder
                 Password.Text = GetAttribValue(baseXmlElement, "Password", "");
                 DestinationDir.Text = GetAttribValue(baseXmlElement, "DestinationDir", "");
                 Host.Text = GetAttribValue(baseXmlElement, "Host", "");
-                Port.Value = int.Parse(GetAttribValue(baseXmlElement, "Port", ""));
+                Port.Value = int.Parse(GetAttribValue(baseXmlElement, "Port", "21"));
                 // The attribute name starts with a lower-case f, unlike the others. The reader and
                 // writer must use the same spelling.
                 FileFilter.Text = GetAttribValue(baseXmlElement, "fileFilter", "*.*");
@@ -1788,7 +1788,15 @@ namespace ConfigBuilder
             // program itself.
             p.StartInfo.UseShellExecute = false;
 
-            p.Start();
+            try
+            {
+                p.Start();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, "Failed to add key >> " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             // Blocks the UI thread until the import process ends, and only then is its exit code
             // available.
             p.WaitForExit();
@@ -1797,6 +1805,7 @@ namespace ConfigBuilder
             {
                 MessageBox.Show(this, "Failed to add key", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            p.Dispose();
         }
 
         /// <summary>

@@ -425,6 +425,10 @@ namespace ConfigBuilder
         /// </summary>
         private void FillListView(XmlNodeList nodeList, ListView listView)
         {
+            // Check events are muted while the rows are re-added, so refilling never writes
+            // enabled flags or contacts the service.
+            bool muted = ignoreListViewItemCheckChanged;
+            ignoreListViewItemCheckChanged = true;
             listView.Items.Clear();
 
             xmlListViewItem listViewItem;
@@ -447,6 +451,7 @@ namespace ConfigBuilder
                 listViewItem.SubItems.Add(_GetAtrributeValue(node, "class"));
                 listView.Items.Add(listViewItem);
             }
+            ignoreListViewItemCheckChanged = muted;
         }
 
         /// <summary>
@@ -1422,6 +1427,13 @@ namespace ConfigBuilder
                 return;
             }
 
+            // An encrypted configuration is read-only: the toggle is cancelled and nothing is saved.
+            if (_configuration.Encrypted)
+            {
+                e.NewValue = e.CurrentValue;
+                return;
+            }
+
             // A double click on a checkbox list also flips the check. OnMouseDownHandler sets
             // _doubleClick on the second press, and that press comes before this ItemCheck, so the
             // double click opens the editor and leaves the state unchanged.
@@ -1446,6 +1458,7 @@ namespace ConfigBuilder
                 // holds the new flag even if the service is stopped or the remote call fails.
                 _SaveConfiguration();
 
+                bool serviceCalled = false;
                 try
                 {
                     // ServiceController caches Status until Refresh is called. Without the
@@ -1454,6 +1467,7 @@ namespace ConfigBuilder
                     serviceController.Refresh();
                     if (serviceController.Status == ServiceControllerStatus.Running)
                     {
+                        serviceCalled = true;
                         RAClient.Client raClient = new RAClient.Client();
 
                         switch (e.NewValue)
@@ -1461,22 +1475,26 @@ namespace ConfigBuilder
                             case CheckState.Checked:
                                 // The handler is named by the "Name" attribute looked up exactly
                                 // as written, not through the name/Name fallback used elsewhere.
-                                raClient.Execute(item.baseXmlElement.Attributes["Name"].Value, RAKnownObjects.Action.Load);
+                                if (raClient.Execute(item.baseXmlElement.Attributes["Name"].Value, RAKnownObjects.Action.Load) == RAKnownObjects.Status.Error)
+                                    throw new Exception("Handler not loaded to service: " + item.baseXmlElement.Attributes["Name"].Value);
                                 MessageBox.Show("Handler loaded to service: " + item.baseXmlElement.Attributes["Name"].Value, STR_EzEventHandler, MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 break;
                             case CheckState.Unchecked:
                             case CheckState.Indeterminate:
-                                raClient.Execute(item.baseXmlElement.Attributes["Name"].Value, RAKnownObjects.Action.Unload);
+                                if (raClient.Execute(item.baseXmlElement.Attributes["Name"].Value, RAKnownObjects.Action.Unload) == RAKnownObjects.Status.Error)
+                                    throw new Exception("Handler not unloaded from service: " + item.baseXmlElement.Attributes["Name"].Value);
                                 MessageBox.Show("Handler unloaded from service: " + item.baseXmlElement.Attributes["Name"].Value, STR_EzEventHandler, MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 break;
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // Any failure in the status read or the remote call is absorbed here. The flag
-                    // stays saved and only the status bar is redrawn.
+                    // The flag stays saved and the status bar is redrawn. A failed status read
+                    // shows nothing more; a failed load or unload is shown.
                     InitStatusBar();
+                    if (serviceCalled)
+                        MessageBox.Show(ex.Message, STR_EzEventHandler, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }

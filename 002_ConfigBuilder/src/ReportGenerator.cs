@@ -979,14 +979,23 @@ namespace ConfigBuilder
             p.StartInfo.FileName = this.Exec.Text;
             p.StartInfo.Arguments = switches;
             p.StartInfo.UseShellExecute = false;
-            p.Start();
+            try
+            {
+                p.Start();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, "Failed to add key >> " + ex.Message,
+                    "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             p.WaitForExit();
             if (p.ExitCode != 0)
             {
                 MessageBox.Show(this, "Failed to add key",
                     "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
             }
+            p.Dispose();
         }
 
 		#endregion

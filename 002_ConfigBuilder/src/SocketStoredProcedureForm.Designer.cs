@@ -562,7 +562,7 @@ namespace ConfigBuilder
             // 
             // _executeSingleLoopButton
             // 
-            this._executeSingleLoopButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this._executeSingleLoopButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this._executeSingleLoopButton.Location = new System.Drawing.Point(153, 22);
             this._executeSingleLoopButton.Name = "_executeSingleLoopButton";
             this._executeSingleLoopButton.Size = new System.Drawing.Size(123, 23);

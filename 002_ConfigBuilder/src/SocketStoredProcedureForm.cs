@@ -449,24 +449,22 @@ namespace ConfigBuilder
 
         /// <summary>
         /// Sends custom command 201 to the ezEventHandler service only while it is running, and
-        /// shows any error from the command instead of rethrowing it. The button also has
-        /// DialogResult Cancel, so when the form is shown modally the click closes it without
-        /// saving.
+        /// shows any error from the status read or the command instead of rethrowing it.
         /// </summary>
         private void _executeSingleLoopButton_Click(object sender, EventArgs e)
         {
             ServiceController body = new ServiceController("ezEventHandler");
-            if (body.Status == ServiceControllerStatus.Running)
+            try
             {
-                try
+                if (body.Status == ServiceControllerStatus.Running)
                 {
                     // Windows accepts custom command codes only in the range 128 to 255.
                     body.ExecuteCommand(201);
                 }
-                catch (Exception exception)
-                {
-                    MessageBox.Show(exception.Message);
-                }
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message);
             }
         }
 
@@ -495,16 +493,16 @@ namespace ConfigBuilder
         private void _turnOffWorkerThreadCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             ServiceController body = new ServiceController("ezEventHandler");
-            if (body.Status == ServiceControllerStatus.Running)
+            try
             {
-                try
+                if (body.Status == ServiceControllerStatus.Running)
                 {
                     body.ExecuteCommand(200);
                 }
-                catch (Exception exception)
-                {
-                    MessageBox.Show(exception.Message);
-                }
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message);
             }
         }
 

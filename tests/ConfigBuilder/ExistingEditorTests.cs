@@ -59,6 +59,37 @@ namespace Tests.ConfigBuilder
                 Assert.Equal("/tmp/" + attribute, node.GetAttribute(attribute));
         }
 
+        [Theory]
+        [InlineData("Archive")]
+        [InlineData("FolderStroredProcedure")]
+        [InlineData("Folder")]
+        [InlineData("FtpSettingsForm")]
+        [InlineData("ReportGenerator")]
+        public void AddKeyShowsAnExecutableThatDoesNotStart(string editor)
+        {
+            using (var form = Open(editor, Editor.Entry("<Folder/>")))
+            {
+                ((RadioButton)Editor.Get(form, "rbDecrypt")).Checked = true;
+                Editor.Set(form, "Exec", "/nonexistent/gpg");
+                Editor.Set(form, "Home", "/tmp");
+                Editor.Set(form, "KeyFile", "/tmp/key.asc");
+                Assert.StartsWith("Failed to add key >> ", Editor.Ok(form, "AddKey"));
+            }
+        }
+
+        [Fact]
+        public void FtpEntryWithoutPortLoadsItsOtherSettings()
+        {
+            var node = Editor.Entry("<Folder Class='FTPSender' Name='upload' fileFilter='*.txt'>/tmp/out</Folder>");
+            Form form = null;
+            Assert.Empty(Ui.Messages(() => form = Editor.Show(new FtpSettingsForm(node))));
+            using (form)
+            {
+                Assert.Equal("*.txt", Editor.Get(form, "FileFilter").Text);
+                Assert.Equal(21, ((UltraNumericEditor)Editor.Get(form, "Port")).Value);
+            }
+        }
+
         [Fact]
         public void FtpOptionSetsWriteTheCheckedItem()
         {

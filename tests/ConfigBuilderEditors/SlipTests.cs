@@ -47,6 +47,16 @@ namespace Tests.ConfigBuilderEditors
         }
 
         [Fact]
+        public void ExecuteSingleLoopLeavesTheSocketEditorOpen()
+        {
+            using (var form = Editor.Show(new SocketStoredProcedureForm(Editor.Entry("<Socket/>"))))
+            {
+                Assert.Null(Editor.Ok(form, "_executeSingleLoopButton"));
+                Assert.Equal(DialogResult.None, form.DialogResult);
+            }
+        }
+
+        [Fact]
         public void PortListShowsTheClassUnderItsHeader()
         {
             var ports = Editor.Entry("<ListOfPortsToWatch><Port Name='COM3 to file' Class='TextWriter' PortNumber='3' /></ListOfPortsToWatch>");
