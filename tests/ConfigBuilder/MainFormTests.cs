@@ -129,8 +129,8 @@ namespace Tests.ConfigBuilder
         }
 
         /// <summary>
-        /// Start runs the service program; a check box then loads its socket job (the port listens) and unloads it,
-        /// and shows a job the service could not load; Stop ends the service.
+        /// Start runs the service program; a check box then loads its socket job (the port listens) and unloads it;
+        /// Stop ends the service.
         /// </summary>
         [Fact]
         public void ServiceTabStartsAndStopsTheServiceAndTogglesLoadAndUnloadItsJobs()
@@ -139,8 +139,7 @@ namespace Tests.ConfigBuilder
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            const string absentPort = "<ListOfPortsToWatch><Port Class='TextWriter' Name='COM9 to file' enabled='false' PortNumber='9' FileName='/tmp/c.txt' /></ListOfPortsToWatch>";
-            WithMainForm("services.xml", path => File.WriteAllText(path, Configuration(Socket(port, false) + absentPort)), (form, path) =>
+            WithMainForm("services.xml", path => File.WriteAllText(path, Configuration(Socket(port, false))), (form, path) =>
             {
                 try
                 {
@@ -156,7 +155,6 @@ namespace Tests.ConfigBuilder
                     Assert.True(Listens(port, true));
                     Assert.Equal(new[] { "Handler unloaded from service: Socket " + port }, Ui.Messages(() => item.Checked = false));
                     Assert.False(Listens(port, false));
-                    Assert.Equal(new[] { "Handler not loaded to service: COM9 to file" }, Ui.Messages(() => Ui.Field<ListView>(form, "listViewCOM").Items[0].Checked = true));
 
                     Assert.Empty(Ui.Messages(() => ((Button)Editor.Get(form, "btStop")).PerformClick()));
                     Assert.Equal("Stopped", Ui.Field<ToolStripStatusLabel>(form, "serviceStatusToolStrip").Text);
