@@ -84,18 +84,19 @@ namespace EZEventHandler.Watchers
         }
 
         /// <summary>
-        /// Length of the oldest pending chunk, or the whole buffer when no chunk ends are recorded;
-        /// this read does not take the lock.
+        /// Length of the oldest pending chunk, or the whole buffer when no chunk ends are recorded.
         /// </summary>
         public int GetDataLen()
         {
-
-            if (bufferIndex.Count > 0)
+            lock (lockerLock)
             {
-                return bufferIndex[0];
-            }
+                if (bufferIndex.Count > 0)
+                {
+                    return bufferIndex[0];
+                }
 
-            return Buffer.Count;
+                return Buffer.Count;
+            }
         }
 
         public bool WaitingMoreThen(TimeSpan timeSpan)

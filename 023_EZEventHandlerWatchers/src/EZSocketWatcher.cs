@@ -236,6 +236,12 @@ namespace EZEventHandler.Watchers
                 var theSockId = (CSocketPacket)asyn.AsyncState;
                 clientEndpoint = theSockId.ThisSocket.RemoteEndPoint.ToString();
                 var iRx = theSockId.ThisSocket.EndReceive(asyn);
+                lock (this.clients)
+                {
+                    // A client cut after the timeout is no longer listed: what it sends is dropped
+                    // and its socket closed below, as when the peer closes.
+                    if (this.clients.GetClient(clientEndpoint) == null) iRx = 0;
+                }
                 if (iRx > 0)
                 {
                     lock (this.clients)
@@ -274,9 +280,9 @@ namespace EZEventHandler.Watchers
                 }
 
                 // The socket is closed after the first frame when CutClientAfterFirstFrame is set,
-                // or when the peer closed (zero bytes). The following WaitForData on the closed
-                // socket then ends in its ObjectDisposedException branch, which flags the client
-                // for deletion.
+                // when the peer closed (zero bytes), or when it was cut after the timeout. The
+                // following WaitForData on the closed socket then ends in its
+                // ObjectDisposedException branch, which flags the client for deletion.
                 if ((iRx > 0 && this.cutClientAfterFirstFrame) || iRx <= 0)
                 {
                     theSockId.ThisSocket.Shutdown(SocketShutdown.Both);
@@ -295,7 +301,9 @@ namespace EZEventHandler.Watchers
             {
                 lock (this.clients)
                 {
-                    this.clients.GetClient(clientEndpoint).MarkForDeletion = true;
+                    // A client cut after the timeout is no longer listed.
+                    var client = this.clients.GetClient(clientEndpoint);
+                    if (client != null) client.MarkForDeletion = true;
                 }
 
                 if (LOGGER.IsLogToFile)
@@ -318,7 +326,8 @@ namespace EZEventHandler.Watchers
                 LOGGER.Log(Logger.CODE_DEFAULT_ERROR, RootName, ex);
                 lock (clients)
                 {
-                    this.clients.GetClient(clientEndpoint).MarkForDeletion = true;
+                    var client = this.clients.GetClient(clientEndpoint);
+                    if (client != null) client.MarkForDeletion = true;
                 }
                 if (this.mode == Mode.Client)
                 {
@@ -330,7 +339,8 @@ namespace EZEventHandler.Watchers
                 LOGGER.Log(Logger.CODE_DEFAULT_ERROR, RootName, ex);
                 lock (clients)
                 {
-                    this.clients.GetClient(clientEndpoint).MarkForDeletion = true;
+                    var client = this.clients.GetClient(clientEndpoint);
+                    if (client != null) client.MarkForDeletion = true;
                 }
                 if (this.mode == Mode.Client)
                 {
@@ -485,7 +495,7 @@ namespace EZEventHandler.Watchers
                     int port = 0;
                     if(int.TryParse(this.Port, out port))
                     {
-                        FirewallManager.OpenUdpPort("EZEventHandler", port, EnablePortOnFirewall);
+                        FirewallManager.OpenUdpPort("EZEventHandler", port, EnablePortOnFirewall, this.protocolType);
                     }
                     switch (this.mode)
                     {
@@ -741,8 +751,8 @@ namespace EZEventHandler.Watchers
         private void AliveNotification()
         {
             // The alive alert is logged only when both worker threads are running. In sniffing
-            // mode eofThread is never created.
-            if (this.eofThread.IsAlive && this.actionThread.IsAlive)
+            // mode eofThread is never created, so only the action thread counts.
+            if ((this.SniffingEnabled || this.eofThread.IsAlive) && this.actionThread.IsAlive)
             {
                 LOGGER.Log(Logger.ALERT_ALIVE, RootName, this.Name);
             }
@@ -770,13 +780,16 @@ namespace EZEventHandler.Watchers
                     new IPEndPoint(
                         IPAddress.Parse(uintIP),
                         Convert.ToInt32(this.Port)));
-                this.clientsCounter++;
                 this.isConnected = true;
-                this.clients.Add(
-                    new Client(
-                        this.socket.RemoteEndPoint.ToString(),
-                        DateTime.Now,
-                        this.clientsCounter));
+                lock (this.clients)
+                {
+                    this.clientsCounter++;
+                    this.clients.Add(
+                        new Client(
+                            this.socket.RemoteEndPoint.ToString(),
+                            DateTime.Now,
+                            this.clientsCounter));
+                }
                 LOGGER.Log(Logger.CODE_DEFAULT_SUCCESS, RootName, "Connected to server", EventLogEntryType.SuccessAudit);
             }
             catch (SocketException se)
@@ -1009,10 +1022,15 @@ namespace EZEventHandler.Watchers
         private void ReconnectTimerElapsed(object sender, ElapsedEventArgs e)
         {
             // The timer is disabled during the blocking connect so that attempts do not overlap.
-            // It is re-enabled only on failure.
+            // It is re-enabled only on failure, unless the watcher was set down meanwhile.
             this.reconnectTimer.Enabled = false;
             this.ConnectToClient();
-            if (this.isConnected)
+            if (this.stopRunAction)
+            {
+                // Set down during this attempt: its connection is closed and no attempt follows.
+                this.Disconnect();
+            }
+            else if (this.isConnected)
             {
                 this.reconnectTimer.Stop();
                 this.reconnectTimer.Elapsed -= this.ReconnectTimerElapsed;
@@ -1200,10 +1218,9 @@ namespace EZEventHandler.Watchers
 
                         // With handleImmidiately the whole buffer is taken at once; otherwise a
                         // frame is cut when an end marker is found or the buffer reaches
-                        // maxLength. If maxLength stays at a negative value, the Count >=
-                        // maxLength test is always true, so a frame without a marker falls to the
-                        // overflow branch.
-                        if (handleImmidiately || (client.Buffer.Count >= this.maxLength || eofPosition >= 0))
+                        // maxLength. A negative maxLength sets no limit, so a frame without a
+                        // marker waits for it.
+                        if (handleImmidiately || (this.maxLength >= 0 && client.Buffer.Count >= this.maxLength || eofPosition >= 0))
                         {
                             int dataLen;
                             if(this.handleImmidiately)

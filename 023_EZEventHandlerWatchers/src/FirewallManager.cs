@@ -12,11 +12,16 @@ namespace EZEventHandler.Watchers
     public class FirewallManager
     {
         /// <summary>
-        /// With enable true, adds a UDP port unless one with that number is already listed; with
-        /// enable false, removes it only if found. Does nothing while the firewall is off.
+        /// With enable true, adds a port of the protocol (UDP unless given) unless one with that
+        /// number and protocol is already listed; with enable false, removes it only if found. Does
+        /// nothing while the firewall is off.
         /// </summary>
-        public static void OpenUdpPort(string name, int port, bool enable)
+        public static void OpenUdpPort(string name, int port, bool enable, ProtocolType protocol = ProtocolType.Udp)
         {
+            var fwProtocol = protocol == ProtocolType.Udp
+                ? NetFwTypeLib.NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_UDP
+                : NetFwTypeLib.NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_TCP;
+
             // retrieve instance
             NetFwTypeLib.INetFwMgr netFwMgr = GetInstance("INetFwMgr") as NetFwTypeLib.INetFwMgr;
 
@@ -37,25 +42,26 @@ namespace EZEventHandler.Watchers
             // so when port is found I just remove it
             // when disabling firewall I don't want to add a port to close
             // since its the state I want to leave it in
-            if (IsPortFound(fwProfile, port, out fwOpenPort))
+            if (IsPortFound(fwProfile, port, fwProtocol, out fwOpenPort))
             {
                 // An existing port is left as is when enabling, so its name and settings are not
                 // updated.
                 if (!enable)
                     // remove port by number and protocol
-                    fwProfile.GloballyOpenPorts.Remove(port,
-                        NetFwTypeLib.NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_UDP);
-                // Returning here also covers enable false with no port found, since removing a
-                // missing port throws.
+                    fwProfile.GloballyOpenPorts.Remove(port, fwProtocol);
                 return;
             }
+
+            // With enable false and no port found there is nothing to remove (removing a missing
+            // port throws) and nothing to add.
+            if (!enable) return;
 
             // get instance of open port class
             fwOpenPort = (NetFwTypeLib.INetFwOpenPort)GetInstance("INetOpenPort");
 
             // modify settings
             fwOpenPort.Port = port;
-            fwOpenPort.Protocol = NetFwTypeLib.NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_UDP;
+            fwOpenPort.Protocol = fwProtocol;
             fwOpenPort.Name = name;
 
             // add to authorized ports
@@ -89,19 +95,19 @@ namespace EZEventHandler.Watchers
 
         private static bool IsPortFound(
             NetFwTypeLib.INetFwProfile fwProfile,
-            int portNumber, out NetFwTypeLib.INetFwOpenPort port)
+            int portNumber, NetFwTypeLib.NET_FW_IP_PROTOCOL_ protocol, out NetFwTypeLib.INetFwOpenPort port)
         {
             port = null;
             var found = false;
 
-            // Matches on port number only, so a TCP entry with the same number also counts as
-            // found and may be removed as UDP.
+            // Matches on port number and protocol, so a TCP entry with the same number is not
+            // taken for a UDP one.
             var portEnum = fwProfile.GloballyOpenPorts.GetEnumerator();
             while (portEnum.MoveNext())
             {
                 var currPort = portEnum.Current as NetFwTypeLib.INetFwOpenPort;
                 if (currPort == null) continue;
-                if (currPort.Port != portNumber) continue;
+                if (currPort.Port != portNumber || currPort.Protocol != protocol) continue;
                 port = currPort;
                 found = true;
                 break;

@@ -115,7 +115,7 @@ namespace EZEventHandler.Watchers
                 return;
             }
             catch (SocketException ex)
-                when (ex.Message.StartsWith("A message sent on a datagram socket was larger"))
+                when (ex.SocketErrorCode == SocketError.MessageSize)
             {
                 if (!((MultithreadingControlBool)ar.AsyncState).GetValue() && _continueCapturing)
                 {
@@ -132,7 +132,16 @@ namespace EZEventHandler.Watchers
                 if (_errorCount != 0)
                 {
                     _errorCount--;
-                    StartCapturingData((MultithreadingControlBool)ar.AsyncState);
+                    try
+                    {
+                        StartCapturingData((MultithreadingControlBool)ar.AsyncState);
+                    }
+                    catch (Exception restartException)
+                    {
+                        // A restart that fails, e.g. on an address no longer there, stops capture.
+                        StopCapturingData();
+                        LOGGER.LogToFile(Logger.CODE_DEFAULT_ERROR, $"Stopped sniffer on {address}:{port} due to {restartException.Message}");
+                    }
                 }
                 else
                 {
@@ -193,7 +202,8 @@ namespace EZEventHandler.Watchers
                 endOfFileIndex = IndexOf(Buffer, eofStrings, 0, ref eofBytes);
             }
             
-            if (handleImmediately || (Buffer.Count >= maxLength || endOfFileIndex >= 0))
+            // A negative maxLength sets no limit, so a frame without a marker waits for it.
+            if (handleImmediately || (maxLength >= 0 && Buffer.Count >= maxLength || endOfFileIndex >= 0))
             {
 
                 int index = 0;

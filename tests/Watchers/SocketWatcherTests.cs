@@ -4,9 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using EZEventHandler.Watchers;
+using NetFwTypeLib;
 using Xunit;
 
 namespace Tests.Watchers
@@ -140,6 +142,93 @@ namespace Tests.Watchers
             {
                 watcher.SetDown();
             }
+        }
+
+        static string FramesTo(string name, string file, int port, string more)
+        {
+            return "<Socket Name=\"" + name + "\" Class=\"TextWriter\" FileName=\"" + file + "\" IPPort=\"" + port
+                + "\" EOFCharacter=\"&lt;CR&gt;&lt;LF&gt;\" Length=\"-1\" HandleImmidiately=\"False\" SocketPacketSize=\"8000\" " + more + " />";
+        }
+
+        static void Send(TcpClient client, string text)
+        {
+            client.GetStream().Write(Encoding.ASCII.GetBytes(text), 0, text.Length);
+        }
+
+        [Fact]
+        public void SocketWatcher_NegativeLengthWaitsForTheMarker_AndAClientCutAfterTheTimeoutIsClosed()
+        {
+            string file = Path.Combine(TestHost.NewTempDir(), "frames.log");
+            int port = Watch.FreePort();
+            EZSocketWatcher watcher = new EZSocketWatcher(Watch.Entry(FramesTo("Cut" + port, file, port, "CutClientAfterFirstFrame=\"False\" CutClientAfterTimeout=\"True\"")));
+            // The 30 seconds a client may stay, shortened.
+            typeof(EZSocketWatcher).GetField("clientMaxQueuedTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(watcher, TimeSpan.FromSeconds(1));
+            watcher.SetUp();
+            try
+            {
+                using (TcpClient a = new TcpClient { NoDelay = true })
+                using (TcpClient b = new TcpClient())
+                {
+                    a.Connect(IPAddress.Loopback, port);
+                    Send(a, "A");
+                    Thread.Sleep(300);
+                    Send(a, "1\r\n");
+                    Assert.True(Watch.Until(() => Watch.Read(file).Contains("DATA : A1\r\n")), Watch.Read(file));
+                    // Past the timeout, the next frame (of another client) cuts the idle one; when it sends again it is closed.
+                    Thread.Sleep(1500);
+                    b.Connect(IPAddress.Loopback, port);
+                    Send(b, "B1\r\n");
+                    Assert.True(Watch.Until(() => Watch.Read(file).Contains("DATA : B1\r\n")), Watch.Read(file));
+                    Send(a, "A2\r\n");
+                    a.ReceiveTimeout = 10000;
+                    Assert.Equal(0, a.GetStream().Read(new byte[1], 0, 1));
+                    Send(b, "B2\r\n");
+                    Assert.True(Watch.Until(() => Watch.Read(file).Contains("DATA : B2\r\n")), Watch.Read(file));
+                }
+            }
+            finally
+            {
+                watcher.SetDown();
+            }
+        }
+
+        [Fact]
+        public void SocketWatcherSniffing_LogsAliveNotices()
+        {
+            string name = "Sniff" + Guid.NewGuid().ToString("N");
+            EZSocketWatcher watcher = new EZSocketWatcher(Watch.Entry(FramesTo(name, Path.Combine(TestHost.NewTempDir(), "frames.log"), Watch.FreePort(), "EnableSniffing=\"True\"")))
+                { AliveInterval = 1 };
+            watcher.SetUp();
+            try
+            {
+                Assert.True(Watch.Until(() => Watch.Log().Contains("[I10]  {EZEventHandler\\SocketWatcher}  " + name)), "no alive notice");
+            }
+            finally
+            {
+                watcher.SetDown();
+            }
+        }
+
+        [Fact]
+        public void FirewallManager_OpensAndClosesOnlyThePortOfItsProtocol()
+        {
+            int port = Watch.FreePort(), closed = Watch.FreePort();
+            Func<int, string> open = p => string.Join(",", InMemoryFirewall.Instance.Cast<INetFwOpenPort>().Where(x => x.Port == p).Select(x => x.Protocol).OrderBy(x => x));
+            // A TCP server opens its TCP port.
+            EZSocketWatcher watcher = new EZSocketWatcher(Watch.Entry("<Socket Name=\"Firewall" + port + "\" Class=\"Socket\" IPPort=\"" + port
+                + "\" EnablePortOnFirewall=\"True\" EOFCharacter=\"\" Length=\"10\" HandleImmidiately=\"True\" SocketPacketSize=\"10\" />"));
+            watcher.SetUp();
+            watcher.SetDown();
+            Assert.Equal("NET_FW_IP_PROTOCOL_TCP", open(port));
+            // A UDP port of the same number is opened and closed beside it.
+            FirewallManager.OpenUdpPort("EZEventHandler", port, true);
+            Assert.Equal("NET_FW_IP_PROTOCOL_TCP,NET_FW_IP_PROTOCOL_UDP", open(port));
+            FirewallManager.OpenUdpPort("EZEventHandler", port, false);
+            FirewallManager.OpenUdpPort("EZEventHandler", port, false);
+            Assert.Equal("NET_FW_IP_PROTOCOL_TCP", open(port));
+            // Closing a port that isn't open leaves it closed.
+            FirewallManager.OpenUdpPort("EZEventHandler", closed, false);
+            Assert.Equal("", open(closed));
         }
     }
 }
