@@ -304,7 +304,8 @@ namespace EZEventHandler.Watchers
                                 if (feHandler != null)
                                 {
                                     feHandler.message = new PortMessage { MessageData = snifferData.Data };
-                                    (new Thread(feHandler.ProcessMessage)
+                                    // A handler that fails logs and rethrows; caught here, it does not end the process.
+                                    (new Thread(() => { try { feHandler.ProcessMessage(); } catch (Exception ex) { LOGGER.Log(Logger.CODE_DEFAULT_ERROR, RootName, ex); } })
                                     { IsBackground = true }
                                     ).Start();
                                 }
@@ -315,7 +316,7 @@ namespace EZEventHandler.Watchers
                             }
                             else
                             {
-                                (new Thread(() => seHandler.Process((snifferData).Data, snifferData.EndPointIp, snifferData.Port))
+                                (new Thread(() => { try { seHandler.Process((snifferData).Data, snifferData.EndPointIp, snifferData.Port); } catch (Exception ex) { LOGGER.Log(Logger.CODE_DEFAULT_ERROR, RootName, ex); } })
                                 {
                                     IsBackground = true
                                 }

@@ -700,8 +700,9 @@ namespace EZEventHandler.Watchers
                     {
                         action.message = message;
                         // Each port handler gets its own background thread. The marker keeps only
-                        // the last thread started.
-                        _actionThread = new Thread(action.ProcessMessage) { IsBackground = true };
+                        // the last thread started. A handler that fails logs and rethrows; caught here, it
+                        // does not end the process.
+                        _actionThread = new Thread(() => { try { action.ProcessMessage(); } catch (Exception ex) { Logging.LogError(this, ex); } }) { IsBackground = true };
                         _actionThread.Start();
                     }
 
@@ -710,7 +711,7 @@ namespace EZEventHandler.Watchers
                     {
                         // These handlers run on untracked threads and do not signal completion, so
                         // they never advance the queue.
-                        new Thread(() => action.Process(message.MessageData, null, null)) { IsBackground = true }.Start();
+                        new Thread(() => { try { action.Process(message.MessageData, null, null); } catch (Exception ex) { Logging.LogError(this, ex); } }) { IsBackground = true }.Start();
                     }
 
                 }

@@ -1134,7 +1134,8 @@ namespace EZEventHandler.Watchers
                             if (fehPortAction != null)
                             {
                                 fehPortAction.message = new PortMessage { MessageData = actionData.Data };
-                                new Thread(fehPortAction.ProcessMessage) { IsBackground = true }.Start();
+                                // A handler that fails logs and rethrows; caught here, it does not end the process.
+                                new Thread(() => { try { fehPortAction.ProcessMessage(); } catch (Exception ex) { LOGGER.Log(Logger.CODE_DEFAULT_ERROR, RootName, ex); } }) { IsBackground = true }.Start();
                             }
                             else
                             {
@@ -1144,8 +1145,8 @@ namespace EZEventHandler.Watchers
                         }
 
                         // The lambda captures actionData and sehAction from this iteration, and
-                        // Port as it is read when the thread runs.
-                        new Thread(() => sehAction.Process(actionData.Data, actionData.EndPointIp, Port)) { IsBackground = true }.Start();
+                        // Port as it is read when the thread runs. A failing handler is caught as above.
+                        new Thread(() => { try { sehAction.Process(actionData.Data, actionData.EndPointIp, Port); } catch (Exception ex) { LOGGER.Log(Logger.CODE_DEFAULT_ERROR, RootName, ex); } }) { IsBackground = true }.Start();
                     }
 
                     lock (this.bufferedActionData)

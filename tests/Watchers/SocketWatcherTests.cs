@@ -193,6 +193,45 @@ namespace Tests.Watchers
         }
 
         [Fact]
+        public void SocketWatcher_GoesOnPastAForwardThatIsRefused()
+        {
+            string file = Path.Combine(TestHost.NewTempDir(), "frames.log");
+            int port = Watch.FreePort(), forwardPort = Watch.FreePort();
+            EZSocketWatcher watcher = new EZSocketWatcher(Watch.Entry(FramesTo("Refused" + port, file, port, "")
+                .Replace(" />", "><OutputSocket Name=\"Socket\" Class=\"Socket\" AddressIP=\"127.0.0.1\" IPPort=\"" + forwardPort + "\" /></Socket>")));
+            TcpListener forward = new TcpListener(IPAddress.Loopback, forwardPort);
+            // The test host survives what a thread throws; the service doesn't.
+            object unhandled = null;
+            UnhandledExceptionEventHandler watch = (s, e) => unhandled = e.ExceptionObject;
+            AppDomain.CurrentDomain.UnhandledException += watch;
+            watcher.SetUp();
+            try
+            {
+                using (TcpClient client = new TcpClient())
+                {
+                    client.Connect(IPAddress.Loopback, port);
+                    // Nothing listens on the forward port yet: the refused forward must not end the process.
+                    Send(client, "F1\r\n");
+                    Assert.True(Watch.Until(() => Watch.Read(file).Contains("DATA : F1\r\n")), Watch.Read(file));
+                    Thread.Sleep(500);
+                    forward.Start();
+                    Send(client, "F2\r\n");
+                    var accept = forward.AcceptTcpClientAsync();
+                    Assert.True(accept.Wait(10000), "nothing forwarded");
+                    using (TcpClient c = accept.Result)
+                        Assert.Equal("F2\r\n", new StreamReader(c.GetStream(), Encoding.ASCII).ReadToEnd());
+                }
+            }
+            finally
+            {
+                watcher.SetDown();
+                forward.Stop();
+                AppDomain.CurrentDomain.UnhandledException -= watch;
+            }
+            Assert.Null(unhandled);
+        }
+
+        [Fact]
         public void SocketWatcherSniffing_LogsAliveNotices()
         {
             string name = "Sniff" + Guid.NewGuid().ToString("N");
