@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml;
 using System.Reflection;
 using System.IO;
-using System.Text;
 
 namespace ClassFactoryNamespace
 {
@@ -27,7 +26,7 @@ namespace ClassFactoryNamespace
 			}
 			else
 			{
-				Encoding = Encoding.GetEncoding(Int32.Parse(encodingCodeString));
+				Encoding = Encoding.GetEncoding(encodingCode);
 			}
 		}
 

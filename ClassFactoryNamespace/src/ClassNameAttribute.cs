@@ -14,11 +14,6 @@ namespace ClassFactoryNamespace
             get { return this.name; }
         }
 
-        public override object TypeId
-        {
-            get { return base.TypeId; }
-        }
-
         public ClassNameAttribute(string name)
         {
             this.name = name;
