@@ -8,7 +8,7 @@ internal partial class AssemblyRef
 	/// Does not use AssemblyPrefix; it must match the embedded resource name itself.
 	/// </summary>
 	public const string BaseResourceName				= "Infragistics.Win.UltraWinGrid.strings";
-	private const string AssemblyPrefix					= "Pelvalio";
+	private const string AssemblyPrefix					= "Infragistics";
 	/// <summary>
 	/// Built from AssemblyPrefix, so renaming the prefix changes this full name. Version, culture
 	/// and token must match the referenced assembly exactly for a full-name load to bind.

@@ -6,11 +6,11 @@ partial class AssemblyRef
     /// <summary>
     /// Currently equal to AssemblyName, but kept separate so each can change alone.
     /// </summary>
-    internal const string BinderAssemblyName = "Pelvalio.Win.UltraWinGrid.v9.2";
+    internal const string BinderAssemblyName = "Infragistics.Win.UltraWinGrid.v9.2";
 
-    internal const string AssemblyName = "Pelvalio.Win.UltraWinGrid.v9.2";
+    internal const string AssemblyName = "Infragistics.Win.UltraWinGrid.v9.2";
 
-    internal const string AssemblyProduct = "Pelvalio.Win.UltraWinGrid";
+    internal const string AssemblyProduct = "Infragistics.Win.UltraWinGrid";
 
     internal const string AssemblyDescriptionBase = "Infragistics UltraGrid control class library";
 
