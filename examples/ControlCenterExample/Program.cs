@@ -9,7 +9,7 @@ using PrisaZa.EZ360ControlCenterService.Interface;
 namespace ControlCenterExample
 {
     /// <summary>
-    /// Example use of the control-center data model (004) and its client helpers (017).
+    /// Example use of the control-center data model and its client helpers.
     /// </summary>
     class Program
     {

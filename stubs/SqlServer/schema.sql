@@ -4,7 +4,7 @@
 -- output parameters. start.sh loads it into the stand-in's database; it can be loaded again.
 CREATE SCHEMA IF NOT EXISTS dbo;
 
--- FolderStoredProcedure (011): each new file of a watched folder; @status tells that it was stored.
+-- FolderStoredProcedure: each new file of a watched folder; @status tells that it was stored.
 CREATE TABLE IF NOT EXISTS dbo.importedfiles (
     id serial PRIMARY KEY,
     filename varchar(260) NOT NULL,
@@ -21,7 +21,7 @@ BEGIN
     status := true;
 END $$;
 
--- StoredProcedure (014): each message of a watched serial port; @Status tells that it was stored, @Response is
+-- StoredProcedure: each message of a watched serial port; @Status tells that it was stored, @Response is
 -- written back to the port.
 CREATE TABLE IF NOT EXISTS dbo.portmessages (
     id serial PRIMARY KEY,
@@ -45,7 +45,7 @@ BEGIN
     response := 'ACK ' || newid;
 END $$;
 
--- SEH.StoredProcedure (021): each frame that a watched socket receives.
+-- SEH.StoredProcedure: each frame that a watched socket receives.
 CREATE TABLE IF NOT EXISTS dbo.socketframes (
     id serial PRIMARY KEY,
     data text,
