@@ -49,11 +49,11 @@ namespace PrisaZa.EZ360ControlCenterService.DataModel.Logging
         /// <summary>
         /// Error description is empty here but null in the two-argument overload.
         /// </summary>
-        public Log(LogLevel logLevel, string message, Guid connectionGUID) : this(logLevel, message, string.Empty, 0,0,0,0, (Guid?)connectionGUID)
+        public Log(LogLevel logLevel, string message, Guid connectionGUID) : this(logLevel, message, string.Empty, 0,0,0,0, connectionGUID)
         {
         }
 
-        public Log(LogLevel logLevel, string message, string errorDecription, Guid? connectionGUID) : this(logLevel, message, errorDecription, 0,0,0,0, connectionGUID)
+        public Log(LogLevel logLevel, string message, string errorDescription, Guid? connectionGUID) : this(logLevel, message, errorDescription, 0,0,0,0, connectionGUID)
         {
         }
 
