@@ -17,7 +17,7 @@ namespace PrisaZa.EZ360ControlCenterService.DataModel
             Type targetType = Nullable.GetUnderlyingType(typeof(T));
             // string has no parameterless constructor, so Data stays null for string; other T
             // without one throw here.
-            if((typeof(T)) != typeof(string))
+            if(typeof(T) != typeof(string))
                 Data = (T)Activator.CreateInstance(targetType ?? typeof(T));
             IsSuccess = false;
         }
