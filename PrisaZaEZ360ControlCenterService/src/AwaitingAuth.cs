@@ -22,7 +22,7 @@ namespace PrisaZa.EZ360ControlCenterService.DataModel
         public AwaitingAuth(Auth auth, string connectionID)
         {
             Auth = auth;
-            // Throws FormatException if connectionID is null or not a GUID string.
+            // Throws if connectionID is null or not a GUID string.
             ConnectionGUID = new Guid(connectionID);
         }
 

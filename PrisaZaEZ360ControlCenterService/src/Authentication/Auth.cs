@@ -15,7 +15,7 @@ namespace PrisaZa.EZ360ControlCenterService.DataModel.Authentication
         }
 
         /// <summary>
-        /// Every other constructor chains to this one, so ServiceType always starts as UNDEFINED.
+        /// The constructors below chain to this one; ServiceType starts as UNDEFINED either way.
         /// </summary>
         public Auth(Int64 systemID, Int64 locationId, Int64 controllerID, string serviceName, string serviceVersion)
         {
