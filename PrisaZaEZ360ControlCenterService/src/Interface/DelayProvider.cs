@@ -23,10 +23,9 @@ namespace PrisaZa.EZ360ControlCenterService.Interface
             // cleared.
             if (reconnectTime == 0)
             {
-                var r = new Random();                
                 // Next(1, 10) returns 1 to 9, and the division is integer. With BaseDelay 10 the
                 // result is 10000/9+1000 = 2111 up to 11000 ms.
-                reconnectTime = BaseDelay * 1000 / r.Next(1, 10) + 1000;
+                reconnectTime = BaseDelay * 1000 / new Random().Next(1, 10) + 1000;
             }
             else
             {
