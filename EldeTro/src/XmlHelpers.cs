@@ -86,11 +86,11 @@ namespace EldeTro
         {
             _IsNotNull(root);
 
-            var node_ = root.Element(nodeName);
-            if (node_ == null)
+            var node = root.Element(nodeName);
+            if (node == null)
                 throw new XmlException(string.Format("Node not found: {0} in {1}.", nodeName, root.Name));
 
-            var attribute = node_.Attribute(attrName);
+            var attribute = node.Attribute(attrName);
             if (attribute == null)
                 throw new XmlException(string.Format("Attribute not found: {0} in {1} in {2}.", attrName, nodeName, root.Name));
 
