@@ -70,10 +70,10 @@ namespace EldeTro.Data
 
             Logging.LogDebug(GetType().Name, "Opening connection.");
 
-            using (var sqlConnection = new OdbcConnection())
+            using (var connection = new OdbcConnection())
             {
-                sqlConnection.ConnectionString = ConnectionString;
-                sqlConnection.Open();
+                connection.ConnectionString = ConnectionString;
+                connection.Open();
 
                 // CommandText must contain '@', because the text before the first one is the
                 // procedure name. For example, "dbo.SaveItem @Id, @Name" gives "dbo.SaveItem",
@@ -83,7 +83,7 @@ namespace EldeTro.Data
                               {
                                   CommandType = CommandType.StoredProcedure,
                                   CommandTimeout = 180,
-                                  Connection = sqlConnection,
+                                  Connection = connection,
                                   CommandText = string.Format("{{call {0}({1})}}", CommandText.Substring(0, CommandText.IndexOf('@')).Trim(),
                                       string.Join(",", Parameters.Select(param => "?")))
                               };
@@ -118,10 +118,10 @@ namespace EldeTro.Data
 
             Logging.LogDebug(GetType().Name, "Opening connection.");
 
-            using (var sqlConnection = new OdbcConnection())
+            using (var connection = new OdbcConnection())
             {
-                sqlConnection.ConnectionString = ConnectionString;
-                sqlConnection.Open();
+                connection.ConnectionString = ConnectionString;
+                connection.Open();
                 var sb = new StringBuilder();
                 var sw = new System.IO.StringWriter(sb);
 
@@ -133,7 +133,7 @@ namespace EldeTro.Data
                                                         {
                                                             CommandType = CommandType.Text,
                                                             CommandTimeout = 180,
-                                                            Connection = sqlConnection,
+                                                            Connection = connection,
                                                             CommandText = query
                                                         }))
                 {
