@@ -13,10 +13,10 @@ namespace EldeTro.Services.Database
         /// <summary>
         ///     Database errors service constructor.
         /// </summary>
-        /// <param name="storedProcedure">Stored procedure.</param>
+        /// <param name="dataContext">Data context.</param>
         /// <param name="connectionStringModifier">Connection string modifier.</param>
-        public DatabaseErrorsService(IDataContext storedProcedure, ISqlConnectionStringModifier connectionStringModifier)
-            : base(storedProcedure, connectionStringModifier)
+        public DatabaseErrorsService(IDataContext dataContext, ISqlConnectionStringModifier connectionStringModifier)
+            : base(dataContext, connectionStringModifier)
         {
         }
 

@@ -26,11 +26,11 @@ namespace EldeTro.Services.Database
         /// <summary>
         ///     Database service constructor.
         /// </summary>
-        /// <param name="sqlProcedure">Data context.</param>
+        /// <param name="dataContext">Data context.</param>
         /// <param name="sqlConnectionStringModifier">Sql connection string modifier.</param>
-        protected DatabaseService(IDataContext sqlProcedure, ISqlConnectionStringModifier sqlConnectionStringModifier)
+        protected DatabaseService(IDataContext dataContext, ISqlConnectionStringModifier sqlConnectionStringModifier)
         {
-            DataContext = sqlProcedure;
+            DataContext = dataContext;
             _connectionStringModifier = sqlConnectionStringModifier;
         }
 
