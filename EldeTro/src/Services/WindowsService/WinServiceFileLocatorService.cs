@@ -8,9 +8,9 @@ namespace EldeTro.Services.WindowsService
     {
         private readonly IServiceImagePathService _serviceImagePathService;
 
-        public WinServiceFileLocatorService(IServiceImagePathService registry)
+        public WinServiceFileLocatorService(IServiceImagePathService serviceImagePathService)
         {
-            _serviceImagePathService = registry;
+            _serviceImagePathService = serviceImagePathService;
         }
 
         public string GetFilePath(string serviceName)
