@@ -99,7 +99,7 @@ namespace EZEventHandler.Handlers
         }
         public IEnumerator GetPropertyIndex()
         {
-            return (IEnumerator)propertyIndex.GetEnumerator();
+            return propertyIndex.GetEnumerator();
         }
     }
 }

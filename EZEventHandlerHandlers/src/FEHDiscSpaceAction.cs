@@ -41,10 +41,9 @@ namespace EZEventHandler.Handlers
                 {
                     throw new EParameterNotExist(nameDiscLetter);
                 }
-                char t = (char)0;
                 // The exact type must match, so a boxed int or string stored under this name is
                 // rejected rather than converted.
-                if (value.GetType() != t.GetType())
+                if (value.GetType() != typeof(char))
                 {
                     throw new EParameterVrongType(nameDiscLetter);
                 }
@@ -88,10 +87,9 @@ namespace EZEventHandler.Handlers
                 {
                     throw new EParameterNotExist(nameMinFreeSpace);
                 }
-                Int64 t = (Int64)0;
                 // Requires a boxed Int64; storing an int such as 100 through SetProperty fails
                 // here even though it would fit.
-                if (value.GetType() != t.GetType())
+                if (value.GetType() != typeof(Int64))
                 {
                     throw new EParameterVrongType(nameMinFreeSpace);
                 }
@@ -112,9 +110,8 @@ namespace EZEventHandler.Handlers
                 {
                     throw new EParameterNotExist(nameActualFreeSpace);
                 }
-                double t = (double)0;
                 // Requires a boxed double, so a stored Int64 or float is rejected.
-                if (value.GetType() != t.GetType())
+                if (value.GetType() != typeof(double))
                 {
                     throw new EParameterVrongType(nameActualFreeSpace);
                 }
