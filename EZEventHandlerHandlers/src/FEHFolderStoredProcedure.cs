@@ -9,7 +9,6 @@ namespace EZEventHandler.Handlers
 	using System.Data.SqlClient;
 	using System.Diagnostics;
 	using ClassFactoryNamespace;
-	using System.Security.Policy;
 
 	[ClassNameAttribute("FolderStoredProcedure")]
 	public class FEHFolderStoredProcedure : IFEHAction
@@ -192,17 +191,17 @@ namespace EZEventHandler.Handlers
 
 				}
 			}
-			catch (SqlException sex)
+			catch (SqlException sqlEx)
 			{
 
-				int num = sex.Errors[0].Number;
+				int num = sqlEx.Errors[0].Number;
 				if (num == 22022)
 				{
-					LOGGER.LogToFile(Logger.CODE_DEFAULT_INFO, "ezEventHandler", "Ignored exception occured (#22022). --> " + sex.Message);
+					LOGGER.LogToFile(Logger.CODE_DEFAULT_INFO, "ezEventHandler", "Ignored exception occured (#22022). --> " + sqlEx.Message);
 				}
 				else
 				{
-					LOGGER.Log(Logger.CODE_DEFAULT_ERROR, "ezEventHandler", "SQL EXCEPTION #" + sex.Errors[0].Number + ". Message : " + sex.Message, System.Diagnostics.EventLogEntryType.Error);
+					LOGGER.Log(Logger.CODE_DEFAULT_ERROR, "ezEventHandler", "SQL EXCEPTION #" + sqlEx.Errors[0].Number + ". Message : " + sqlEx.Message, System.Diagnostics.EventLogEntryType.Error);
 					throw;
 				}
 			}
@@ -218,13 +217,12 @@ namespace EZEventHandler.Handlers
 		}
 		private string GenerateFailedFileName()
 		{
-			string data = "_" + System.Guid.NewGuid().ToString().Replace("-", "");
-			return data;
+			return "_" + System.Guid.NewGuid().ToString().Replace("-", "");
 		}
 
 		#endregion
 
-		#region IFTAction Members
+		#region IFEHAction Members
 
 		public string Filename
 		{
