@@ -16,7 +16,7 @@ namespace EZEventHandler.Handlers
 
         private string _connectionString;
 
-        private bool _thirdParameterInStoredParameter = false;
+        private bool _thirdParameterAvailable = false;
 
         private string _customName;
 
@@ -38,7 +38,7 @@ namespace EZEventHandler.Handlers
                 // A missing attribute throws NullReferenceException and a non-boolean value throws
                 // FormatException; both are swallowed here, so the flag stays false and no
                 // @listeningPort is sent.
-                _thirdParameterInStoredParameter = bool.Parse(baseXmlElement.Attributes["ThirdParameterAvailable"].Value);
+                _thirdParameterAvailable = bool.Parse(baseXmlElement.Attributes["ThirdParameterAvailable"].Value);
             }
             catch
             {
@@ -64,9 +64,7 @@ namespace EZEventHandler.Handlers
                 // null Value.
                 string data = ClassFactoryNamespace.AppConfiguration.Encoding?.GetString(bytes);
 
-                SqlConnection sqlConnection = new SqlConnection();
-
-                using (sqlConnection)
+                using (SqlConnection sqlConnection = new SqlConnection())
                 {
                     sqlConnection.ConnectionString = _connectionString;
 
@@ -87,7 +85,7 @@ namespace EZEventHandler.Handlers
                     param.Value = endPointIp;
                     command.Parameters.Add(param);
 
-                    if (_thirdParameterInStoredParameter)
+                    if (_thirdParameterAvailable)
                     {
                         param = new System.Data.SqlClient.SqlParameter("@listeningPort", System.Data.SqlDbType.VarChar);
                         param.Value = listeningPort;
