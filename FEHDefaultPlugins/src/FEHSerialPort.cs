@@ -78,7 +78,7 @@ namespace FEHDefaultPlugins
 
     public void LoadXml(XmlNode node)
     {
-      XmlNode node1 = node;
+      XmlNode portNode = node;
       // Any other root element leaves the previous port settings and enabled flag untouched, with
       // no error raised.
       if (node.Name.ToUpper() != "PORT" && node.Name.ToUpper() != "OUTPUTPORT") return;
@@ -87,18 +87,18 @@ namespace FEHDefaultPlugins
       {
         // A nested OutputPort child, when present, takes precedence over attributes on the root
         // node itself.
-        XmlNode node2 = node.SelectSingleNode("OutputPort");
-        if (node2 != null)
-          node1= node2;
+        XmlNode outputPortNode = node.SelectSingleNode("OutputPort");
+        if (outputPortNode != null)
+          portNode= outputPortNode;
       }
 
-      if (node1.Attributes["PortNumber"] != null)
+      if (portNode.Attributes["PortNumber"] != null)
       {
         try
         {
           // PortNumber "3" gives PortName "COM3"; the value is only prefixed, never parsed as a
           // number.
-          _port.PortName = "COM" + node1.Attributes["PortNumber"].Value;
+          _port.PortName = "COM" + portNode.Attributes["PortNumber"].Value;
         }
         catch (Exception ex)
         {
@@ -112,15 +112,15 @@ namespace FEHDefaultPlugins
 
       // Either spelling disables output; any value other than "true", case-insensitive, counts as
       // false. Once false, enabled is never set back to true by a later load.
-      if ((node1.Attributes["enabled"]!=null && node1.Attributes["enabled"].Value.ToLower()!="true")
-      ||  (node1.Attributes["Enabled"]!=null && node1.Attributes["Enabled"].Value.ToLower()!="true"))
+      if ((portNode.Attributes["enabled"]!=null && portNode.Attributes["enabled"].Value.ToLower()!="true")
+      ||  (portNode.Attributes["Enabled"]!=null && portNode.Attributes["Enabled"].Value.ToLower()!="true"))
       enabled=false;
   
       try
       {
         // A missing LineSpeed attribute throws NullReferenceException here and is logged and
         // rethrown like a parse failure.
-        _port.BaudRate = Int32.Parse(node1.Attributes["LineSpeed"].Value);
+        _port.BaudRate = Int32.Parse(portNode.Attributes["LineSpeed"].Value);
       }
       catch (Exception)
       {
@@ -130,7 +130,7 @@ namespace FEHDefaultPlugins
 
       try
       {
-        _port.DataBits = Int32.Parse(node1.Attributes["DataBits"].Value);
+        _port.DataBits = Int32.Parse(portNode.Attributes["DataBits"].Value);
       }
       catch (Exception)
       {
@@ -140,9 +140,9 @@ namespace FEHDefaultPlugins
 
       String strTemp;
 
-      if (node1.Attributes["StopBits"] != null)
+      if (portNode.Attributes["StopBits"] != null)
       {
-        strTemp = node1.Attributes["StopBits"].Value;
+        strTemp = portNode.Attributes["StopBits"].Value;
         switch (strTemp)
         {
           case "1":
@@ -163,9 +163,9 @@ namespace FEHDefaultPlugins
         throw new Exception("'StopBits' not specified !");
       }
 
-      if (node1.Attributes["Parity"] != null)
+      if (portNode.Attributes["Parity"] != null)
       {
-        strTemp = node1.Attributes["Parity"].Value;
+        strTemp = portNode.Attributes["Parity"].Value;
         switch (strTemp)
         {
           case "Even":
@@ -196,7 +196,7 @@ namespace FEHDefaultPlugins
       {
         // An unlisted value matches no case and keeps the previous Handshake; a missing attribute
         // throws.
-        switch (node1.Attributes["Handshake"].Value)
+        switch (portNode.Attributes["Handshake"].Value)
         {
           case "CtsRts":
             _port.Handshake = Handshake.RequestToSend;
