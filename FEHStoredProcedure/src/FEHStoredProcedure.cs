@@ -43,7 +43,7 @@ namespace FEHStoredProcedure
             if (node.Attributes["Static"] != null)
             {
                 //Do we keep connection open till we finish, or each time open and close the connection
-                if ((node.Attributes["Static"].Value.ToLower() == "true") ? true : false)
+                if (node.Attributes["Static"].Value.ToLower() == "true")
                     _static = true;
                 else
                     _static = false;
