@@ -16,12 +16,12 @@ namespace DalroLia
     internal class LogFile2 : LogBase
     {
         public static string NODE_NAME ="fileLog2";
-        private string f;
-        private string g;
-        private string h;
-        private int i;
-        private bool j;
-        private long k;
+        private string ext;
+        private string fileName;
+        private string folderName;
+        private int logNum;
+        private bool mapPath;
+        private long maxSize;
         private readonly string basePath;
         private bool disposed;
         private int lastDay;
@@ -65,38 +65,38 @@ namespace DalroLia
 
         public string Ext
         {
-            get { return f; }
-            set { f = value; }
+            get { return ext; }
+            set { ext = value; }
         }
 
         public string FileName
         {
-            get { return g; }
-            set { g = value; }
+            get { return fileName; }
+            set { fileName = value; }
         }
 
         public string FolderName
         {
-            get { return h; }
-            set { h = value; }
+            get { return folderName; }
+            set { folderName = value; }
         }
 
         public int LogNum
         {
-            get { return i; }
-            set { i = value; }
+            get { return logNum; }
+            set { logNum = value; }
         }
 
         public bool MapPath
         {
-            get { return j; }
-            set { j = value; }
+            get { return mapPath; }
+            set { mapPath = value; }
         }
 
         public long MaxSize
         {
-            get { return k; }
-            set { k = value; }
+            get { return maxSize; }
+            set { maxSize = value; }
         }
 
         /// <summary>
