@@ -8,11 +8,9 @@ namespace DalroLia
     /// </summary>
     public class Codes
     {
-        // Fields
         public static string NODE_NAME = "codes";
         private Hashtable _codes = new Hashtable();
 
-        // Methods
         internal void Add(object codeName, object codeValue)
         {
             // Hashtable.Add throws on a duplicate code name.
