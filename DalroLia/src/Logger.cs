@@ -174,7 +174,7 @@ namespace DalroLia
 
         public string GetEventLogs()
         {
-            string EvnLog = string.Empty;
+            string eventLogNames = string.Empty;
             if (config != null)
             {
                 foreach (LogBase logger in config.Loggers)
@@ -182,11 +182,11 @@ namespace DalroLia
                     // Exact type match, so subclasses of LogEvent are not listed.
                     if (logger.GetType() == typeof(LogEvent))
                     {
-                        EvnLog += ((LogEvent)logger).EventLogName + Environment.NewLine;
+                        eventLogNames += ((LogEvent)logger).EventLogName + Environment.NewLine;
                     }
                 }
             }
-            return EvnLog;
+            return eventLogNames;
         } // GetEventLogs
 
         //--------------------------------------//
@@ -478,32 +478,32 @@ namespace DalroLia
         public void LogToFileB(string code, string msg1, string msg2, byte[] bytes, System.Text.Encoding encoding)
         {
             // The byte string is decoded at most once and shared by file and console output.
-            var prSy = string.Empty;
+            var msg2WithBytes = string.Empty;
             if (IsLogToFile)
             {
-                prSy = string.Format("{0} bytesString:{1}", msg2, encoding.GetString(bytes));
+                msg2WithBytes = string.Format("{0} bytesString:{1}", msg2, encoding.GetString(bytes));
                 _Log(code,
                     msg1,
-                    prSy,
+                    msg2WithBytes,
                     EventLogEntryType.Information,
                     typeof(LogFile));
                 _Log(code,
                     msg1,
-                    prSy,
+                    msg2WithBytes,
                     EventLogEntryType.Information,
                     typeof(LogFile2));
             }
             if (IsLogToConsole)
             {
                 // An empty result from decoding is decoded again here; the output is the same.
-                if (string.IsNullOrEmpty(prSy))
+                if (string.IsNullOrEmpty(msg2WithBytes))
                 {
-                    prSy = string.Format("{0} bytesString:{1}", msg2, encoding.GetString(bytes));
+                    msg2WithBytes = string.Format("{0} bytesString:{1}", msg2, encoding.GetString(bytes));
                 }
 
                 _Log(code,
                     msg1,
-                    prSy,
+                    msg2WithBytes,
                     EventLogEntryType.Information,
                     typeof(LogConsole));
             }
