@@ -270,9 +270,9 @@ namespace dalroLia.Configuration
 				//Codes
 				else if (node.Name == Codes.NODE_NAME)
 				{
-					XmlNode _node = node.ChildNodes[i];
+					XmlNode xmlNode = node.ChildNodes[i];
 					Hashtable ht = new Hashtable();
-					foreach (XmlAttribute attribute in _node.Attributes)
+					foreach (XmlAttribute attribute in xmlNode.Attributes)
 					{
 						// Hashtable.Add throws on a duplicate key; XML already forbids repeated
 						// attribute names on one element.
@@ -280,7 +280,7 @@ namespace dalroLia.Configuration
 					}
 					// The child element's own name becomes the code name, with its attributes as
 					// the code's properties.
-					_codes.Add(_node.Name, ht);
+					_codes.Add(xmlNode.Name, ht);
 				}
 			}
 
