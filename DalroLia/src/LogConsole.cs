@@ -33,12 +33,6 @@ namespace DalroLia
                 // the exclusive filter.
                 if (MatchInclusiveCodeFilter(code) && !MatchExclusiveCodeFilter(code))
                 {
-                    // Each delegate is created at most once per call, inside the branch that uses
-                    // it.
-                    ConsoleColours.Action black = null,
-                                                red = null,
-                                                yellow = null,
-                                                white = null;
                     // Example: code "E12", msg1 "Db", msg2 "timeout" gives "2024/01/02 03:04:05
                     // 678 : [E12] {Db} timeout". The braces go in as arguments so Format does not
                     // read them as placeholders.
@@ -53,27 +47,19 @@ namespace DalroLia
                     // in white.
                     if (_IsDebugLog(code))
                     {
-                        ConsoleColor foregroundColor = ConsoleColor.Gray;
-                        if (black == null) black = delegate() { Console.WriteLine(line); };
-                        ConsoleColours.Foreground(foregroundColor, black);
+                        ConsoleColours.Foreground(ConsoleColor.Gray, delegate() { Console.WriteLine(line); });
                     }
                     else if (_IsWarningLog(code))
                     {
-                        ConsoleColor foregroundColor = ConsoleColor.Yellow;
-                        if (yellow == null) yellow = delegate() { Console.WriteLine(line); };
-                        ConsoleColours.Foreground(foregroundColor, yellow);
+                        ConsoleColours.Foreground(ConsoleColor.Yellow, delegate() { Console.WriteLine(line); });
                     }
                     else if (_IsErrorLog(code))
                     {
-                        ConsoleColor foregroundColor = ConsoleColor.Red;
-                        if (red == null) red = delegate() { Console.WriteLine(line); };
-                        ConsoleColours.Foreground(foregroundColor, red);
+                        ConsoleColours.Foreground(ConsoleColor.Red, delegate() { Console.WriteLine(line); });
                     }
                     else
                     {
-                        ConsoleColor foregroundColor = ConsoleColor.White;
-                        if (white == null) white = delegate() { Console.WriteLine(line); };
-                        ConsoleColours.Foreground(foregroundColor, white);
+                        ConsoleColours.Foreground(ConsoleColor.White, delegate() { Console.WriteLine(line); });
                     }
                 }
             }
