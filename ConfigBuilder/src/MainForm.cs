@@ -523,11 +523,11 @@ namespace ConfigBuilder
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            Infragistics.Win.UltraWinTabControl.UltraTab _tab_12 = new Infragistics.Win.UltraWinTabControl.UltraTab();
-            Infragistics.Win.UltraWinTabControl.UltraTab _tab_13 = new Infragistics.Win.UltraWinTabControl.UltraTab();
-            Infragistics.Win.UltraWinTabControl.UltraTab _tab_14 = new Infragistics.Win.UltraWinTabControl.UltraTab();
-            Infragistics.Win.UltraWinTabControl.UltraTab _tab_17 = new Infragistics.Win.UltraWinTabControl.UltraTab();
-            Infragistics.Win.UltraWinTabControl.UltraTab _tab_18 = new Infragistics.Win.UltraWinTabControl.UltraTab();
+            Infragistics.Win.UltraWinTabControl.UltraTab serviceControlTab = new Infragistics.Win.UltraWinTabControl.UltraTab();
+            Infragistics.Win.UltraWinTabControl.UltraTab foldersTab = new Infragistics.Win.UltraWinTabControl.UltraTab();
+            Infragistics.Win.UltraWinTabControl.UltraTab serialPortsTab = new Infragistics.Win.UltraWinTabControl.UltraTab();
+            Infragistics.Win.UltraWinTabControl.UltraTab diskSpaceTab = new Infragistics.Win.UltraWinTabControl.UltraTab();
+            Infragistics.Win.UltraWinTabControl.UltraTab socketsTab = new Infragistics.Win.UltraWinTabControl.UltraTab();
             this.tpServiceStatus = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
             this.btnRefrashOld = new Infragistics.Win.Misc.UltraButton();
             this.btStart = new Infragistics.Win.Misc.UltraButton();
@@ -1272,22 +1272,22 @@ namespace ConfigBuilder
             this.tabControl.SharedControlsPage = this.ultraTabSharedControlsPage1;
             this.tabControl.Size = new System.Drawing.Size(668, 319);
             this.tabControl.TabIndex = 1;
-            _tab_12.TabPage = this.tpServiceStatus;
-            _tab_12.Text = "Service control";
-            _tab_13.TabPage = this.tabPageFolders;
-            _tab_13.Text = "Folders to watch";
-            _tab_14.TabPage = this.ultraTabPageControl2;
-            _tab_14.Text = "Serial ports to watch";
-            _tab_17.TabPage = this.tabPageDiskSapce;
-            _tab_17.Text = "Disk space to watch";
-            _tab_18.TabPage = this.ultraTabPageControl1;
-            _tab_18.Text = "Sockets to watch";
+            serviceControlTab.TabPage = this.tpServiceStatus;
+            serviceControlTab.Text = "Service control";
+            foldersTab.TabPage = this.tabPageFolders;
+            foldersTab.Text = "Folders to watch";
+            serialPortsTab.TabPage = this.ultraTabPageControl2;
+            serialPortsTab.Text = "Serial ports to watch";
+            diskSpaceTab.TabPage = this.tabPageDiskSapce;
+            diskSpaceTab.Text = "Disk space to watch";
+            socketsTab.TabPage = this.ultraTabPageControl1;
+            socketsTab.Text = "Sockets to watch";
             this.tabControl.Tabs.AddRange(new Infragistics.Win.UltraWinTabControl.UltraTab[] {
-            _tab_12,
-            _tab_13,
-            _tab_14,
-            _tab_17,
-            _tab_18});
+            serviceControlTab,
+            foldersTab,
+            serialPortsTab,
+            diskSpaceTab,
+            socketsTab});
             // 
             // ultraTabSharedControlsPage1
             // 
