@@ -646,7 +646,7 @@ namespace ConfigBuilder
             this.btnRefrashOld.Size = new System.Drawing.Size(75, 23);
             this.btnRefrashOld.TabIndex = 9;
             this.btnRefrashOld.Text = "R&efresh";
-            this.btnRefrashOld.Click += new System.EventHandler(this.ultraButton1_Click);
+            this.btnRefrashOld.Click += new System.EventHandler(this.btnRefrashOld_Click);
             // 
             // btStart
             // 
@@ -655,7 +655,7 @@ namespace ConfigBuilder
             this.btStart.Size = new System.Drawing.Size(75, 23);
             this.btStart.TabIndex = 8;
             this.btStart.Text = "S&tart";
-            this.btStart.Click += new System.EventHandler(this.menuItem18_Click);
+            this.btStart.Click += new System.EventHandler(this.btStart_Click);
             // 
             // btStop
             // 
@@ -664,7 +664,7 @@ namespace ConfigBuilder
             this.btStop.Size = new System.Drawing.Size(75, 23);
             this.btStop.TabIndex = 7;
             this.btStop.Text = "&Stop";
-            this.btStop.Click += new System.EventHandler(this.menuItem17_Click);
+            this.btStop.Click += new System.EventHandler(this.btStop_Click);
             // 
             // btRestartOld
             // 
@@ -673,7 +673,7 @@ namespace ConfigBuilder
             this.btRestartOld.Size = new System.Drawing.Size(75, 23);
             this.btRestartOld.TabIndex = 6;
             this.btRestartOld.Text = "&Restart";
-            this.btRestartOld.Click += new System.EventHandler(this.menuItem19_Click);
+            this.btRestartOld.Click += new System.EventHandler(this.btRestartOld_Click);
             // 
             // tabPageFolders
             // 
@@ -792,7 +792,7 @@ namespace ConfigBuilder
             // 
             this.folderDelete.Index = 1;
             this.folderDelete.Text = "Delete";
-            this.folderDelete.Click += new System.EventHandler(this.menuItem9_Click);
+            this.folderDelete.Click += new System.EventHandler(this.folderDelete_Click);
             // 
             // CMIfolderReplicate
             // 
@@ -877,7 +877,7 @@ namespace ConfigBuilder
             // 
             this.COMDelete.Index = 1;
             this.COMDelete.Text = "Delete";
-            this.COMDelete.Click += new System.EventHandler(this.menuItem4_Click);
+            this.COMDelete.Click += new System.EventHandler(this.COMDelete_Click);
             // 
             // CMICOMReplicate
             // 
@@ -2169,7 +2169,7 @@ namespace ConfigBuilder
         /// Stops the service and blocks the UI thread for up to 20 seconds while it waits. The
         /// buttons are disabled first and rebuilt in finally, whatever the outcome.
         /// </summary>
-        private void menuItem17_Click(object sender, EventArgs e)
+        private void btStop_Click(object sender, EventArgs e)
         {
             try
             {
@@ -2192,7 +2192,7 @@ namespace ConfigBuilder
         /// <summary>
         /// Same sequence as Stop, waiting for Running instead.
         /// </summary>
-        private void menuItem18_Click(object sender, EventArgs e)
+        private void btStart_Click(object sender, EventArgs e)
         {
             try
             {
@@ -2212,7 +2212,7 @@ namespace ConfigBuilder
             }
         }
 
-        private void menuItem19_Click(object sender, EventArgs e)
+        private void btRestartOld_Click(object sender, EventArgs e)
         {
             try
             {
@@ -2260,7 +2260,7 @@ namespace ConfigBuilder
             }
         }
 
-        private void menuItem4_Click(object sender, EventArgs e)
+        private void COMDelete_Click(object sender, EventArgs e)
         {
             if (listViewCOM.SelectedItems.Count <= 0
                 ||
@@ -2277,7 +2277,7 @@ namespace ConfigBuilder
             _SaveConfiguration();
         }
 
-        private void menuItem9_Click(object sender, EventArgs e)
+        private void folderDelete_Click(object sender, EventArgs e)
         {
             if (listViewFolders.SelectedItems.Count <= 0
                 ||
@@ -2576,7 +2576,7 @@ namespace ConfigBuilder
         /// Refresh drops the cached status so the labels and buttons show the service's current
         /// state.
         /// </summary>
-        private void ultraButton1_Click(object sender, EventArgs e)
+        private void btnRefrashOld_Click(object sender, EventArgs e)
         {
             serviceController.Refresh();
 
