@@ -1452,7 +1452,7 @@ namespace ConfigBuilder
                 // CheckState.Unchecked is 0 and becomes "false". Checked (1) and Indeterminate (2)
                 // both become "true". _SetAtrributeValue keeps whichever spelling the node already
                 // has, "enabled" or "Enabled".
-                _SetAtrributeValue(item.baseXmlElement, "enabled", ((int)e.NewValue == 0) ? "false" : "true");
+                _SetAtrributeValue(item.baseXmlElement, "enabled", (e.NewValue == CheckState.Unchecked) ? "false" : "true");
 
                 // The configuration is saved before the service is contacted. The file already
                 // holds the new flag even if the service is stopped or the remote call fails.
