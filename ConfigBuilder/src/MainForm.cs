@@ -372,8 +372,8 @@ namespace ConfigBuilder
                 xmlListViewItem item = (xmlListViewItem)listViewCOM.SelectedItems[0];
                 // Clone copies the element with all its attributes and children. The copy keeps
                 // the same Name, and that name is what the service load and unload calls use.
-                XmlNode folder = item.baseXmlElement.Clone();
-                portsNode.AppendChild(folder);
+                XmlNode copy = item.baseXmlElement.Clone();
+                portsNode.AppendChild(copy);
                 _SaveConfiguration();
                 FillListView(portsNode.SelectNodes("Port"), listViewCOM);
             }
@@ -384,8 +384,8 @@ namespace ConfigBuilder
             if (diskSpaceListView.SelectedItems.Count > 0)
             {
                 xmlListViewItem item = (xmlListViewItem)diskSpaceListView.SelectedItems[0];
-                XmlNode folder = item.baseXmlElement.Clone();
-                diskSpaceNode.AppendChild(folder);
+                XmlNode copy = item.baseXmlElement.Clone();
+                diskSpaceNode.AppendChild(copy);
                 _SaveConfiguration();
                 FillListView(diskSpaceNode.SelectNodes("DiskSpace"), diskSpaceListView);
             }
@@ -1582,8 +1582,8 @@ namespace ConfigBuilder
         /// </summary>
         private void _SaveConfiguration()
         {
-            var system = XElement.Parse(_root.OuterXml);
-            _configuration.Get(ConfigurationKind.EH).ReplaceWith(system);
+            var section = XElement.Parse(_root.OuterXml);
+            _configuration.Get(ConfigurationKind.EH).ReplaceWith(section);
             _configuration.Save();
         }
 
@@ -1763,8 +1763,8 @@ namespace ConfigBuilder
             if (socketListView.SelectedItems.Count > 0)
             {
                 xmlListViewItem item = (xmlListViewItem)socketListView.SelectedItems[0];
-                XmlNode folder = item.baseXmlElement.Clone();
-                socketsNode.AppendChild(folder);
+                XmlNode copy = item.baseXmlElement.Clone();
+                socketsNode.AppendChild(copy);
                 _SaveConfiguration();
                 FillListView(socketsNode.SelectNodes("Socket"), socketListView);
             }
@@ -1777,11 +1777,11 @@ namespace ConfigBuilder
                 socketsNode = new XElement("ListOfSocketsToWatch", new XAttribute("Name", "List Of Sockets To Watch")).AsXmlNode(_root.OwnerDocument);
                 _root.AppendChild(socketsNode);
             }
-            XmlNode newFolder = new XElement("Socket").AsXmlNode(_root.OwnerDocument);
-            SocketStoredProcedureForm ef = new SocketStoredProcedureForm(newFolder);
+            XmlNode newSocket = new XElement("Socket").AsXmlNode(_root.OwnerDocument);
+            SocketStoredProcedureForm ef = new SocketStoredProcedureForm(newSocket);
             if (ef.ShowDialog(this) == DialogResult.OK)
             {
-                socketsNode.AppendChild(newFolder);
+                socketsNode.AppendChild(newSocket);
                 _SaveConfiguration();
                 FillListView(socketsNode.SelectNodes("Socket"), socketListView);
             }
@@ -2318,11 +2318,11 @@ namespace ConfigBuilder
                 portsNode = new XElement("ListOfPortsToWatch", new XAttribute("Name", "List Of Ports To Watch")).AsXmlNode(_root.OwnerDocument);
                 _root.AppendChild(portsNode);
             }
-            XmlNode newFolder = new XElement("Port").AsXmlNode(_root.OwnerDocument);
-            ByteWriter fba = new ByteWriter(newFolder);
+            XmlNode newPort = new XElement("Port").AsXmlNode(_root.OwnerDocument);
+            ByteWriter fba = new ByteWriter(newPort);
             if (fba.ShowDialog(this) == DialogResult.OK)
             {
-                portsNode.AppendChild(newFolder);
+                portsNode.AppendChild(newPort);
                 _SaveConfiguration();
                 FillListView(portsNode.SelectNodes("Port"), listViewCOM);
             }
@@ -2335,11 +2335,11 @@ namespace ConfigBuilder
                 portsNode = new XElement("ListOfPortsToWatch", new XAttribute("Name", "List Of Ports To Watch")).AsXmlNode(_root.OwnerDocument);
                 _root.AppendChild(portsNode);
             }
-            XmlNode newFolder = new XElement("Port").AsXmlNode(_root.OwnerDocument);
-            SerialPortStoredProcedure ccc = new SerialPortStoredProcedure(newFolder);
-            if (ccc.ShowDialog(this) == DialogResult.OK)
+            XmlNode newPort = new XElement("Port").AsXmlNode(_root.OwnerDocument);
+            SerialPortStoredProcedure sp = new SerialPortStoredProcedure(newPort);
+            if (sp.ShowDialog(this) == DialogResult.OK)
             {
-                portsNode.AppendChild(newFolder);
+                portsNode.AppendChild(newPort);
                 _SaveConfiguration();
                 FillListView(portsNode.SelectNodes("Port"), listViewCOM);
             }
@@ -2386,11 +2386,11 @@ namespace ConfigBuilder
                 portsNode = new XElement("ListOfPortsToWatch", new XAttribute("Name", "List Of Ports To Watch")).AsXmlNode(_root.OwnerDocument);
                 _root.AppendChild(portsNode);
             }
-            XmlNode newFolder = new XElement("Port").AsXmlNode(_root.OwnerDocument);
-            TextWriter fc = new TextWriter(newFolder);
+            XmlNode newPort = new XElement("Port").AsXmlNode(_root.OwnerDocument);
+            TextWriter fc = new TextWriter(newPort);
             if (fc.ShowDialog(this) == DialogResult.OK)
             {
-                portsNode.AppendChild(newFolder);
+                portsNode.AppendChild(newPort);
                 _SaveConfiguration();
                 FillListView(portsNode.SelectNodes("Port"), listViewCOM);
             }
@@ -2505,11 +2505,11 @@ namespace ConfigBuilder
                 socketsNode = new XElement("ListOfSocketsToWatch", new XAttribute("Name", "List Of Sockets To Watch")).AsXmlNode(_root.OwnerDocument);
                 _root.AppendChild(socketsNode);
             }
-            XmlNode newFolder = new XElement("Socket").AsXmlNode(_root.OwnerDocument);
-            SocketByteWriterForm fba = new SocketByteWriterForm(newFolder);
+            XmlNode newSocket = new XElement("Socket").AsXmlNode(_root.OwnerDocument);
+            SocketByteWriterForm fba = new SocketByteWriterForm(newSocket);
             if (fba.ShowDialog(this) == DialogResult.OK)
             {
-                socketsNode.AppendChild(newFolder);
+                socketsNode.AppendChild(newSocket);
                 _SaveConfiguration();
                 FillListView(socketsNode.SelectNodes("Socket"), socketListView);
             }
