@@ -95,8 +95,8 @@ namespace ConfigBuilder
             this._turnOffWorkerThreadCheckBox = new System.Windows.Forms.CheckBox();
             this.ultraTabPageControl5 = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
             this.outputComEnabled = new System.Windows.Forms.CheckBox();
-            this.outputTxFlowCTS = new System.Windows.Forms.GroupBox();
-            this.ultraCheckEditor1 = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
+            this.outputOptionalGroupBox = new System.Windows.Forms.GroupBox();
+            this.outputTxFlowCTS = new Infragistics.Win.UltraWinEditors.UltraCheckEditor();
             this.outputErrorCharacter = new System.Windows.Forms.ComboBox();
             this.outputXoffCharacter = new System.Windows.Forms.ComboBox();
             this.outputXonCharacter = new System.Windows.Forms.ComboBox();
@@ -175,8 +175,8 @@ namespace ConfigBuilder
             ((System.ComponentModel.ISupportInitialize)(this._storedProcedureNameTextBox)).BeginInit();
             this.ultraTabPageControl2.SuspendLayout();
             this.ultraTabPageControl5.SuspendLayout();
-            this.outputTxFlowCTS.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.ultraCheckEditor1)).BeginInit();
+            this.outputOptionalGroupBox.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.outputTxFlowCTS)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.outputNullDiscard)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.outputAbortOnError)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.outputRecvQueueLength)).BeginInit();
@@ -584,7 +584,7 @@ namespace ConfigBuilder
             // ultraTabPageControl5
             // 
             this.ultraTabPageControl5.Controls.Add(this.outputComEnabled);
-            this.ultraTabPageControl5.Controls.Add(this.outputTxFlowCTS);
+            this.ultraTabPageControl5.Controls.Add(this.outputOptionalGroupBox);
             this.ultraTabPageControl5.Controls.Add(this.groupBox4);
             this.ultraTabPageControl5.Location = new System.Drawing.Point(-10000, -10000);
             this.ultraTabPageControl5.Name = "ultraTabPageControl5";
@@ -600,38 +600,38 @@ namespace ConfigBuilder
             this.outputComEnabled.Text = "Enabled";
             this.outputComEnabled.UseVisualStyleBackColor = true;
             // 
+            // outputOptionalGroupBox
+            // 
+            this.outputOptionalGroupBox.BackColor = System.Drawing.Color.Transparent;
+            this.outputOptionalGroupBox.Controls.Add(this.outputTxFlowCTS);
+            this.outputOptionalGroupBox.Controls.Add(this.outputErrorCharacter);
+            this.outputOptionalGroupBox.Controls.Add(this.outputXoffCharacter);
+            this.outputOptionalGroupBox.Controls.Add(this.outputXonCharacter);
+            this.outputOptionalGroupBox.Controls.Add(this.outputNullDiscard);
+            this.outputOptionalGroupBox.Controls.Add(this.outputAbortOnError);
+            this.outputOptionalGroupBox.Controls.Add(this.outputRecvQueueLength);
+            this.outputOptionalGroupBox.Controls.Add(this.label17);
+            this.outputOptionalGroupBox.Controls.Add(this.label18);
+            this.outputOptionalGroupBox.Controls.Add(this.label19);
+            this.outputOptionalGroupBox.Controls.Add(this.label20);
+            this.outputOptionalGroupBox.Controls.Add(this.outputErrorReplacement);
+            this.outputOptionalGroupBox.Location = new System.Drawing.Point(3, 176);
+            this.outputOptionalGroupBox.Name = "outputOptionalGroupBox";
+            this.outputOptionalGroupBox.Size = new System.Drawing.Size(488, 152);
+            this.outputOptionalGroupBox.TabIndex = 31;
+            this.outputOptionalGroupBox.TabStop = false;
+            this.outputOptionalGroupBox.Text = "Optional";
+            // 
             // outputTxFlowCTS
             // 
             this.outputTxFlowCTS.BackColor = System.Drawing.Color.Transparent;
-            this.outputTxFlowCTS.Controls.Add(this.ultraCheckEditor1);
-            this.outputTxFlowCTS.Controls.Add(this.outputErrorCharacter);
-            this.outputTxFlowCTS.Controls.Add(this.outputXoffCharacter);
-            this.outputTxFlowCTS.Controls.Add(this.outputXonCharacter);
-            this.outputTxFlowCTS.Controls.Add(this.outputNullDiscard);
-            this.outputTxFlowCTS.Controls.Add(this.outputAbortOnError);
-            this.outputTxFlowCTS.Controls.Add(this.outputRecvQueueLength);
-            this.outputTxFlowCTS.Controls.Add(this.label17);
-            this.outputTxFlowCTS.Controls.Add(this.label18);
-            this.outputTxFlowCTS.Controls.Add(this.label19);
-            this.outputTxFlowCTS.Controls.Add(this.label20);
-            this.outputTxFlowCTS.Controls.Add(this.outputErrorReplacement);
-            this.outputTxFlowCTS.Location = new System.Drawing.Point(3, 176);
+            this.outputTxFlowCTS.BackColorInternal = System.Drawing.Color.Transparent;
+            this.outputTxFlowCTS.Enabled = false;
+            this.outputTxFlowCTS.Location = new System.Drawing.Point(248, 112);
             this.outputTxFlowCTS.Name = "outputTxFlowCTS";
-            this.outputTxFlowCTS.Size = new System.Drawing.Size(488, 152);
-            this.outputTxFlowCTS.TabIndex = 31;
-            this.outputTxFlowCTS.TabStop = false;
-            this.outputTxFlowCTS.Text = "Optional";
-            // 
-            // ultraCheckEditor1
-            // 
-            this.ultraCheckEditor1.BackColor = System.Drawing.Color.Transparent;
-            this.ultraCheckEditor1.BackColorInternal = System.Drawing.Color.Transparent;
-            this.ultraCheckEditor1.Enabled = false;
-            this.ultraCheckEditor1.Location = new System.Drawing.Point(248, 112);
-            this.ultraCheckEditor1.Name = "ultraCheckEditor1";
-            this.ultraCheckEditor1.Size = new System.Drawing.Size(224, 20);
-            this.ultraCheckEditor1.TabIndex = 40;
-            this.ultraCheckEditor1.Text = "TxFlowCTS";
+            this.outputTxFlowCTS.Size = new System.Drawing.Size(224, 20);
+            this.outputTxFlowCTS.TabIndex = 40;
+            this.outputTxFlowCTS.Text = "TxFlowCTS";
             // 
             // outputErrorCharacter
             // 
@@ -1324,9 +1324,9 @@ namespace ConfigBuilder
             this.ultraTabPageControl2.PerformLayout();
             this.ultraTabPageControl5.ResumeLayout(false);
             this.ultraTabPageControl5.PerformLayout();
-            this.outputTxFlowCTS.ResumeLayout(false);
-            this.outputTxFlowCTS.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.ultraCheckEditor1)).EndInit();
+            this.outputOptionalGroupBox.ResumeLayout(false);
+            this.outputOptionalGroupBox.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.outputTxFlowCTS)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.outputNullDiscard)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.outputAbortOnError)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.outputRecvQueueLength)).EndInit();
@@ -1404,8 +1404,8 @@ namespace ConfigBuilder
         private Infragistics.Win.UltraWinTabControl.UltraTabPageControl ultraTabPageControl5;
         private Infragistics.Win.UltraWinTabControl.UltraTabPageControl ultraTabPageControl6;
         private System.Windows.Forms.CheckBox outputComEnabled;
-        private System.Windows.Forms.GroupBox outputTxFlowCTS;
-        private Infragistics.Win.UltraWinEditors.UltraCheckEditor ultraCheckEditor1;
+        private System.Windows.Forms.GroupBox outputOptionalGroupBox;
+        private Infragistics.Win.UltraWinEditors.UltraCheckEditor outputTxFlowCTS;
         private System.Windows.Forms.ComboBox outputErrorCharacter;
         private System.Windows.Forms.ComboBox outputXoffCharacter;
         private System.Windows.Forms.ComboBox outputXonCharacter;

@@ -177,7 +177,7 @@ namespace ConfigBuilder
             {
                 ChangeAttribValue(outputPortNode, "EOFCharacter", AdjustEOFStringToXML(outputEOFCharacter.Text));
             }
-            ChangeAttribValue(outputPortNode, "TxFlowCTS", ultraCheckEditor1.Checked.ToString());
+            ChangeAttribValue(outputPortNode, "TxFlowCTS", outputTxFlowCTS.Checked.ToString());
             ChangeAttribValue(outputPortNode, "enabled", outputComEnabled.Checked.ToString());
 
             var outputSocketNode = _baseXmlElement.ChildNodes.Cast<XmlNode>()
@@ -407,7 +407,7 @@ namespace ConfigBuilder
             outputpoling.Checked = bool.Parse(GetAttribValue(outputSerialPortNode, "Poling", "false"));
             // int.Parse throws FormatException on non-numeric text.
             outputPolingInterval.Value = int.Parse(GetAttribValue(outputSerialPortNode, "PolingInterval", "200"));
-            ultraCheckEditor1.Checked = bool.Parse(GetAttribValue(outputSerialPortNode, "TxFlowCTS", "true"));
+            outputTxFlowCTS.Checked = bool.Parse(GetAttribValue(outputSerialPortNode, "TxFlowCTS", "true"));
             outputComEnabled.Checked = bool.Parse(GetAttribValue(outputSerialPortNode, "enabled", "false"));
 
             var outputSocketNode = _baseXmlElement.ChildNodes
