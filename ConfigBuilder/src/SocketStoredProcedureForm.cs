@@ -291,8 +291,7 @@ namespace ConfigBuilder
                 .FirstOrDefault(n => n.Name.Equals("OutputPort", StringComparison.InvariantCultureIgnoreCase));
             if (foundNode == null)
             {
-                XmlNode xmlNode;
-                xmlNode = _baseXmlElement.OwnerDocument.CreateNode(XmlNodeType.Element, "OutputPort", "OutputPort");
+                XmlNode xmlNode = _baseXmlElement.OwnerDocument.CreateNode(XmlNodeType.Element, "OutputPort", "OutputPort");
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "Name", "SerialPort"));
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "Class", "SerialPort"));
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "PortNumber", "1"));
@@ -322,8 +321,7 @@ namespace ConfigBuilder
                 .FirstOrDefault(n => n.Name.Equals("OutputSocket", StringComparison.InvariantCultureIgnoreCase));
             if (foundNode == null)
             {
-                XmlNode xmlNode;
-                xmlNode = _baseXmlElement.OwnerDocument.CreateNode(XmlNodeType.Element, "OutputSocket", "OutputSocket");
+                XmlNode xmlNode = _baseXmlElement.OwnerDocument.CreateNode(XmlNodeType.Element, "OutputSocket", "OutputSocket");
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "Name", "Socket"));
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "Class", "Socket"));
                 xmlNode.Attributes.Append(CreateAttribute(xmlNode, "EOFCharacter", "<CR><LF>"));
@@ -453,13 +451,13 @@ namespace ConfigBuilder
         /// </summary>
         private void _executeSingleLoopButton_Click(object sender, EventArgs e)
         {
-            ServiceController body = new ServiceController("ezEventHandler");
+            ServiceController service = new ServiceController("ezEventHandler");
             try
             {
-                if (body.Status == ServiceControllerStatus.Running)
+                if (service.Status == ServiceControllerStatus.Running)
                 {
                     // Windows accepts custom command codes only in the range 128 to 255.
-                    body.ExecuteCommand(201);
+                    service.ExecuteCommand(201);
                 }
             }
             catch (Exception exception)
@@ -492,12 +490,12 @@ namespace ConfigBuilder
         /// </summary>
         private void _turnOffWorkerThreadCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            ServiceController body = new ServiceController("ezEventHandler");
+            ServiceController service = new ServiceController("ezEventHandler");
             try
             {
-                if (body.Status == ServiceControllerStatus.Running)
+                if (service.Status == ServiceControllerStatus.Running)
                 {
-                    body.ExecuteCommand(200);
+                    service.ExecuteCommand(200);
                 }
             }
             catch (Exception exception)
