@@ -53,8 +53,8 @@ namespace ConfigBuilder
 		private System.Windows.Forms.Button BrowseHome;
 		private System.Windows.Forms.Label HomeLb;
 		private Infragistics.Win.UltraWinEditors.UltraTextEditor Home;
-		private System.Windows.Forms.CheckBox checkBox1;
-		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.CheckBox cbLogToDB;
+		private System.Windows.Forms.Panel pLogToDB;
 		private Infragistics.Win.UltraWinEditors.UltraTextEditor ConnectionString;
 		private System.Windows.Forms.Label label3;
 		private Infragistics.Win.UltraWinEditors.UltraTextEditor StoredProcedureName;
@@ -140,7 +140,7 @@ namespace ConfigBuilder
 			this.rbTimout = new System.Windows.Forms.RadioButton();
 			this.buttonFolderDumpArchive = new System.Windows.Forms.Button();
 			this.label7 = new System.Windows.Forms.Label();
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
+			this.cbLogToDB = new System.Windows.Forms.CheckBox();
 			this.ultraTextEditFolderDumpArchive = new Infragistics.Win.UltraWinEditors.UltraTextEditor();
 			this.label6 = new System.Windows.Forms.Label();
 			this.label17 = new System.Windows.Forms.Label();
@@ -149,7 +149,7 @@ namespace ConfigBuilder
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.cbCopyFile = new System.Windows.Forms.RadioButton();
 			this.cbDeleteFile = new System.Windows.Forms.RadioButton();
-			this.panel1 = new System.Windows.Forms.Panel();
+			this.pLogToDB = new System.Windows.Forms.Panel();
 			this.label25 = new System.Windows.Forms.Label();
 			this.neDebugLevel = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
 			this.StoredProcedureParameters = new Infragistics.Win.UltraWinEditors.UltraTextEditor();
@@ -206,7 +206,7 @@ namespace ConfigBuilder
 			((System.ComponentModel.ISupportInitialize)(this.ultraTextEditFolderDumpArchive)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.FileFilter)).BeginInit();
 			this.groupBox1.SuspendLayout();
-			this.panel1.SuspendLayout();
+			this.pLogToDB.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.neDebugLevel)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.StoredProcedureParameters)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.osParameters)).BeginInit();
@@ -276,14 +276,14 @@ namespace ConfigBuilder
 			this.ultraTabPageControl2.Controls.Add(this.groupBox2);
 			this.ultraTabPageControl2.Controls.Add(this.buttonFolderDumpArchive);
 			this.ultraTabPageControl2.Controls.Add(this.label7);
-			this.ultraTabPageControl2.Controls.Add(this.checkBox1);
+			this.ultraTabPageControl2.Controls.Add(this.cbLogToDB);
 			this.ultraTabPageControl2.Controls.Add(this.ultraTextEditFolderDumpArchive);
 			this.ultraTabPageControl2.Controls.Add(this.label6);
 			this.ultraTabPageControl2.Controls.Add(this.label17);
 			this.ultraTabPageControl2.Controls.Add(this.FileFilter);
 			this.ultraTabPageControl2.Controls.Add(this.cbWatchingNonWindowsShare);
 			this.ultraTabPageControl2.Controls.Add(this.groupBox1);
-			this.ultraTabPageControl2.Controls.Add(this.panel1);
+			this.ultraTabPageControl2.Controls.Add(this.pLogToDB);
 			this.ultraTabPageControl2.Controls.Add(this.BrowseFailed);
 			this.ultraTabPageControl2.Controls.Add(this.BrowseDump);
 			this.ultraTabPageControl2.Controls.Add(this.label2);
@@ -374,16 +374,16 @@ namespace ConfigBuilder
 			this.label7.TabIndex = 40;
 			this.label7.Text = "Folder dump archive";
 			// 
-			// checkBox1
+			// cbLogToDB
 			// 
-			this.checkBox1.BackColor = System.Drawing.Color.Transparent;
-			this.checkBox1.Location = new System.Drawing.Point(8, 335);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new System.Drawing.Size(360, 24);
-			this.checkBox1.TabIndex = 23;
-			this.checkBox1.Text = "Log to database (execute stored procedure)";
-			this.checkBox1.UseVisualStyleBackColor = false;
-			this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.cbLogToDB.BackColor = System.Drawing.Color.Transparent;
+			this.cbLogToDB.Location = new System.Drawing.Point(8, 335);
+			this.cbLogToDB.Name = "cbLogToDB";
+			this.cbLogToDB.Size = new System.Drawing.Size(360, 24);
+			this.cbLogToDB.TabIndex = 23;
+			this.cbLogToDB.Text = "Log to database (execute stored procedure)";
+			this.cbLogToDB.UseVisualStyleBackColor = false;
+			this.cbLogToDB.CheckedChanged += new System.EventHandler(this.cbLogToDB_CheckedChanged);
 			// 
 			// ultraTextEditFolderDumpArchive
 			// 
@@ -461,22 +461,22 @@ namespace ConfigBuilder
 			this.cbDeleteFile.TabIndex = 2;
 			this.cbDeleteFile.Text = "Delete file from watched folder only";
 			// 
-			// panel1
+			// pLogToDB
 			// 
-			this.panel1.BackColor = System.Drawing.Color.Transparent;
-			this.panel1.Controls.Add(this.label25);
-			this.panel1.Controls.Add(this.neDebugLevel);
-			this.panel1.Controls.Add(this.StoredProcedureParameters);
-			this.panel1.Controls.Add(this.label24);
-			this.panel1.Controls.Add(this.osParameters);
-			this.panel1.Controls.Add(this.ConnectionString);
-			this.panel1.Controls.Add(this.label3);
-			this.panel1.Controls.Add(this.StoredProcedureName);
-			this.panel1.Controls.Add(this.label4);
-			this.panel1.Location = new System.Drawing.Point(5, 359);
-			this.panel1.Name = "panel1";
-			this.panel1.Size = new System.Drawing.Size(522, 140);
-			this.panel1.TabIndex = 24;
+			this.pLogToDB.BackColor = System.Drawing.Color.Transparent;
+			this.pLogToDB.Controls.Add(this.label25);
+			this.pLogToDB.Controls.Add(this.neDebugLevel);
+			this.pLogToDB.Controls.Add(this.StoredProcedureParameters);
+			this.pLogToDB.Controls.Add(this.label24);
+			this.pLogToDB.Controls.Add(this.osParameters);
+			this.pLogToDB.Controls.Add(this.ConnectionString);
+			this.pLogToDB.Controls.Add(this.label3);
+			this.pLogToDB.Controls.Add(this.StoredProcedureName);
+			this.pLogToDB.Controls.Add(this.label4);
+			this.pLogToDB.Location = new System.Drawing.Point(5, 359);
+			this.pLogToDB.Name = "pLogToDB";
+			this.pLogToDB.Size = new System.Drawing.Size(522, 140);
+			this.pLogToDB.TabIndex = 24;
 			// 
 			// label25
 			// 
@@ -959,8 +959,8 @@ namespace ConfigBuilder
 			((System.ComponentModel.ISupportInitialize)(this.ultraTextEditFolderDumpArchive)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.FileFilter)).EndInit();
 			this.groupBox1.ResumeLayout(false);
-			this.panel1.ResumeLayout(false);
-			this.panel1.PerformLayout();
+			this.pLogToDB.ResumeLayout(false);
+			this.pLogToDB.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.neDebugLevel)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.StoredProcedureParameters)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.osParameters)).EndInit();
@@ -1057,8 +1057,8 @@ namespace ConfigBuilder
 				baseXmlElement.Attributes.Append(attr);
 
 
-				checkBox1.Checked = false;
-				panel1.Visible = false;
+				cbLogToDB.Checked = false;
+				pLogToDB.Visible = false;
 				osParameters.CheckedIndex = 0;
 			}
 			try
@@ -1106,13 +1106,13 @@ namespace ConfigBuilder
 				// name are non-empty. Saving with the box unchecked blanks both.
 				if (ConnectionString.Text == "" || StoredProcedureName.Text == "")
 				{
-					checkBox1.Checked = false;
-					panel1.Visible    = false;
+					cbLogToDB.Checked = false;
+					pLogToDB.Visible    = false;
 				}
 				else 
 				{
-					checkBox1.Checked = true;
-					panel1.Visible    = true;
+					cbLogToDB.Checked = true;
+					pLogToDB.Visible    = true;
 				}
 
 				if (StoredProcedureParameters.Text == "")
@@ -1190,7 +1190,7 @@ namespace ConfigBuilder
 				ChangeAttribValue(baseXmlElement, "DeleteFileFromWatched", cbDeleteFile.Checked.ToString());
 				ChangeAttribValue(baseXmlElement, "CopyFileToDump", cbCopyFile.Checked.ToString());
 
-				if (checkBox1.Checked)
+				if (cbLogToDB.Checked)
 				{
 					ChangeAttribValue(baseXmlElement, "ConnectionString", ConnectionString.Text);
 					ChangeAttribValue(baseXmlElement, "StoredProcedureName", StoredProcedureName.Text);
@@ -1453,15 +1453,15 @@ namespace ConfigBuilder
 			}
 		}
 
-		private void checkBox1_CheckedChanged(object sender, System.EventArgs e)
+		private void cbLogToDB_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (checkBox1.Checked)
+			if (cbLogToDB.Checked)
 			{
-				panel1.Visible = true;							
+				pLogToDB.Visible = true;							
 			}
 			else
 			{
-				panel1.Visible = false;
+				pLogToDB.Visible = false;
 			}
 		}
 
