@@ -7,8 +7,6 @@ using EZConfiguration;
 
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinTabControl.Resources;
-using Infragistics.Win.Layout;
 
 namespace ConfigBuilder
 {

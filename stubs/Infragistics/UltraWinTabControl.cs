@@ -86,9 +86,3 @@ namespace Infragistics.Win.UltraWinTabControl
 		}
 	}
 }
-
-namespace Infragistics.Win.UltraWinTabControl.Resources
-{
-	/// <summary>Only imported by the forms; the namespace needs a type to exist.</summary>
-	internal enum ResourceKind { None }
-}

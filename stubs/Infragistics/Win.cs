@@ -75,9 +75,3 @@ namespace Infragistics.Win
 		}
 	}
 }
-
-namespace Infragistics.Win.Layout
-{
-	/// <summary>Only imported by the forms; the namespace needs a type to exist.</summary>
-	internal enum LayoutStyle { None }
-}
