@@ -106,7 +106,7 @@ namespace ConfigBuilder
 		{
 			try
 			{
-				ChangeAttribValue(this.baseXmlElement, "Name", this.textBoxName.Text.ToString());
+				ChangeAttribValue(this.baseXmlElement, "Name", this.textBoxName.Text);
 				ChangeAttribValue(this.baseXmlElement, "CheckInterval", this.checkInterval.Value.ToString());
 				ChangeAttribValue(this.baseXmlElement, "MinFreeSpace", this.minFreeSpace.Value.ToString());
 				ChangeAttribValue(this.baseXmlElement, "LogInfo", this.logInfo.Checked.ToString());
