@@ -177,15 +177,13 @@ namespace EZEventHandler.Watchers
                 var disk = new ManagementObject("win32_logicaldisk.deviceid=\"" + diskLetter + ":\"");
                 disk.Get();
 
-                var freeMo = new ulong();
-
                 // WMI returns FreeSpace as a boxed UInt64, so the cast must be to ulong; casting
                 // to any other numeric type throws InvalidCastException.
-                freeMo = (ulong) disk["FreeSpace"];
+                var freeBytes = (ulong) disk["FreeSpace"];
 
 
                 //Convertir bytes en MO
-                var freeSpace = freeMo/1048576D;
+                var freeSpace = freeBytes/1048576D;
 
                 // The response starts when free space equals the minimum, not only when it falls
                 // below it. It runs again on every check for as long as space stays low.
