@@ -121,7 +121,7 @@ namespace EZEventHandler.Watchers
 
                 // Set the socket  options
                 _mainSocket.SetSocketOption(SocketOptionLevel.IP,            //Applies only to IP packets
-                                           SocketOptionName.AcceptConnection, //Set the include the header
+                                           SocketOptionName.HeaderIncluded,   //Set the include the header
                                            true);                          //option to true
 
                 // Puts the interface into receive-all mode, so the socket gets packets for every
