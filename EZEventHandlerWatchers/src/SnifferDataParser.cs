@@ -1,4 +1,3 @@
-using EZEventHandler.Watchers;
 using DalroLia;
 using PrisaZa.EventBasedCommunication;
 using System;
@@ -106,11 +105,11 @@ namespace EZEventHandler.Watchers
             string number = string.Empty;
             string strEOFChar = string.Empty;
 
-            foreach (var separatorChar in xmlEOFChar.Split('|'))
+            foreach (var marker in xmlEOFChar.Split('|'))
             {
-                for (int i = 0; i < separatorChar.Length; i++)
+                for (int i = 0; i < marker.Length; i++)
                 {
-                    char eofChar = separatorChar[i];
+                    char eofChar = marker[i];
 
                     switch (eofChar)
                     {

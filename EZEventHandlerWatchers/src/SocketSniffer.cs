@@ -184,9 +184,9 @@ namespace EZEventHandler.Watchers
                 if (enabled)
                 {
                     SnifferType snifferType;
-                    var napisProtocolType = xmlNode.Attributes["ProtocolType"]?.Value;
+                    var protocolType = xmlNode.Attributes["ProtocolType"]?.Value;
                     // Any value other than "UDP" (in any case), or no value, means TCP.
-                    if (napisProtocolType != null && napisProtocolType.ToUpperInvariant() == "UDP")
+                    if (protocolType != null && protocolType.ToUpperInvariant() == "UDP")
                     {
                         snifferType = SnifferType.UDP;
                     }
@@ -199,8 +199,8 @@ namespace EZEventHandler.Watchers
                     // read.
                     if (!String.IsNullOrEmpty(port))
                     {
-                        var sde = new SnifferDataParser(xmlNode, processActionDataAutoEvent, bufferedActionData, snifferType);
-                        snifferDataParsers.Add( sde );
+                        var parser = new SnifferDataParser(xmlNode, processActionDataAutoEvent, bufferedActionData, snifferType);
+                        snifferDataParsers.Add( parser );
 
                         if (snifferType == SnifferType.TCP)
                         {
