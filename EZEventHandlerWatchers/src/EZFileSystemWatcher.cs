@@ -279,7 +279,7 @@ namespace EZEventHandler.Watchers
 					return;
 				}
 	
-				fehAction.OnEndOfHandling += new EndEventHandler(this.ArchiveAction_endOfHandling );
+				fehAction.OnEndOfHandling += new EndEventHandler(this.action_OnEndOfHandling );
 				fehAction.Filename = filename;
 				fehAction.TemplateOutputFilename = this.GetResolvedTemplateOutputFileName( filename );
 				// The counter is raised before the thread starts, so the cap already counts this
@@ -372,7 +372,7 @@ namespace EZEventHandler.Watchers
 
 		}
 
-		private void ArchiveAction_endOfHandling()
+		private void action_OnEndOfHandling()
 		{
 			this.threadCounter.Dec();
 		}
