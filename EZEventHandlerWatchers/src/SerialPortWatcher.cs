@@ -94,9 +94,9 @@ namespace EZEventHandler.Watchers
 
             if ((_currSize + b.Length) <= _maxSize)
             {
-                foreach (var var in b)
+                foreach (var oneByte in b)
                 {
-                    _byteArray[_currSize] = var;
+                    _byteArray[_currSize] = oneByte;
                     _currSize++;
                 }
                 return true;
@@ -122,9 +122,9 @@ namespace EZEventHandler.Watchers
 
                 _maxSize = _maxSize * howManyTimesToBigger;
 
-                foreach (var var in b)
+                foreach (var oneByte in b)
                 {
-                    newByteArray[_currSize] = var;
+                    newByteArray[_currSize] = oneByte;
                     _currSize++;
                 }
                 _byteArray = newByteArray;
@@ -521,7 +521,7 @@ namespace EZEventHandler.Watchers
         /// factory returns twice are skipped. A null object or an unsupported type stops
         /// processing, but handlers already added remain in the lists.
         /// </summary>
-        private void CreateAction(PortMessage __message)
+        private void CreateAction(PortMessage message)
         {
             try
             {
@@ -550,7 +550,7 @@ namespace EZEventHandler.Watchers
                 {
                     if (handler == null)
                     {
-                        Logging.LogError(this, "Handling class for port " + (__message == null ? _port.PortName : __message.PortName ) + " not found. --> " + ClassFactory.Errors);
+                        Logging.LogError(this, "Handling class for port " + (message == null ? _port.PortName : message.PortName ) + " not found. --> " + ClassFactory.Errors);
                         _actionThread = null;
                         return;
                     }
@@ -562,7 +562,7 @@ namespace EZEventHandler.Watchers
                             _sehActions.Add(handler as ISEHAction);
                             continue;
                         }
-                        Logging.LogError(this, "Handling class for port " + (__message == null ? _port.PortName : __message.PortName) + " do not inherit IFEHPortAction interface!");
+                        Logging.LogError(this, "Handling class for port " + (message == null ? _port.PortName : message.PortName) + " do not inherit IFEHPortAction interface!");
                         _actionThread = null;
                         return;
                     }
