@@ -1,8 +1,6 @@
 using System;
 using System.Net.Sockets;
 using DalroLia;
-using ClassFactoryNamespace.Creational;
-using FireOrExecuteActionInterface;
 
 using System.Xml.Linq;
 using EZEventHandler.Watchers.Headers;
