@@ -67,8 +67,8 @@ namespace EZEventHandler.Watchers
             if (stopSniffer.GetValue()) return;
             if (!_continueCapturing) return;
 
-            byte[] True = { 1, 0, 0, 0 };
-            byte[] Out = { 1, 0, 0, 0 };
+            byte[] byTrue = { 1, 0, 0, 0 };
+            byte[] byOut = { 1, 0, 0, 0 };
 
             // A raw IP socket with ReceiveAll sees every packet on the bound address, not just one
             // port; filtering by destination port happens in ParseTcpData. This usually needs
@@ -78,10 +78,10 @@ namespace EZEventHandler.Watchers
             _mainSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, receiveAll ? ProtocolType.IP : ProtocolType.Tcp);
             _mainSocket.Bind(new IPEndPoint(address, 0));
 
-            _mainSocket.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AcceptConnection, true);
+            _mainSocket.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.HeaderIncluded, true);
 
             // The four-byte values turn receive-all mode on through the socket IO control.
-            if (receiveAll) _mainSocket.IOControl(IOControlCode.ReceiveAll, True, Out);
+            if (receiveAll) _mainSocket.IOControl(IOControlCode.ReceiveAll, byTrue, byOut);
 
             // Only one receive is ever pending; OnReceive queues the next one, so the shared
             // _byteData is not overwritten while being parsed.
@@ -94,7 +94,6 @@ namespace EZEventHandler.Watchers
         {
             try
             {
-                var localCtrl = (MultithreadingControlBool)ar.AsyncState;
                 int nReceived = _mainSocket.EndReceive(ar);
 
                 ParseData(_byteData, nReceived);
@@ -181,7 +180,6 @@ namespace EZEventHandler.Watchers
             // all-zero data becomes empty.
             var lastNonZeroIndex = Array.FindLastIndex(data, b => b != 0);
             Array.Resize(ref data, lastNonZeroIndex + 1);
-            var stringData = ClassFactoryNamespace.AppConfiguration.Encoding?.GetString(data);
             Buffer.AddRange(data);
 
             // The key uses the local bound address with the sender's port, not the sender's IP.
