@@ -46,16 +46,16 @@ namespace EZEventHandler.Watchers
         }
 
         /// <summary>
-        /// Removes and returns i2 bytes starting at i1; i2 is a count, not an end index, and the
-        /// chunk ends are then shifted by i2.
+        /// Removes and returns count bytes starting at index; count is not an end index, and the
+        /// chunk ends are then shifted by count.
         /// </summary>
-        public byte[] GetData(int i1, int i2)
+        public byte[] GetData(int index, int count)
         {
             lock (lockerLock)
             {
-                var returnvalue = Buffer.GetRange(i1, i2).ToArray();
-                Buffer.RemoveRange(i1, i2);
-                ReIndex(i2);
+                var returnvalue = Buffer.GetRange(index, count).ToArray();
+                Buffer.RemoveRange(index, count);
+                ReIndex(count);
                 return returnvalue;
             }
         }

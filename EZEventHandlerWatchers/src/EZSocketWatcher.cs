@@ -771,14 +771,13 @@ namespace EZEventHandler.Watchers
             }
             try
             {
-                var uintIP = this.IP;
                 this.socket = new Socket(
                     AddressFamily.InterNetwork,
                     SocketType.Stream,
                     ProtocolType.Tcp);
                 this.socket.Connect(
                     new IPEndPoint(
-                        IPAddress.Parse(uintIP),
+                        IPAddress.Parse(this.IP),
                         Convert.ToInt32(this.Port)));
                 this.isConnected = true;
                 lock (this.clients)
@@ -952,8 +951,8 @@ namespace EZEventHandler.Watchers
 
         private void ReceiveCallback(IAsyncResult ar)
         {
-            System.Net.Sockets.UdpClient c = (System.Net.Sockets.UdpClient)((UdpState)(ar.AsyncState)).Client;
-            IPEndPoint ip = (IPEndPoint)((UdpState)(ar.AsyncState)).EndPoint;
+            System.Net.Sockets.UdpClient c = ((UdpState)(ar.AsyncState)).Client;
+            IPEndPoint ip = ((UdpState)(ar.AsyncState)).EndPoint;
             // BeginReceive at the end runs even after an error, so the UDP listener keeps
             // receiving after a bad datagram.
             try
