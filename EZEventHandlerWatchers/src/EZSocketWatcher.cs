@@ -495,7 +495,7 @@ namespace EZEventHandler.Watchers
                     int port = 0;
                     if(int.TryParse(this.Port, out port))
                     {
-                        FirewallManager.OpenUdpPort("EZEventHandler", port, EnablePortOnFirewall, this.protocolType);
+                        FirewallManager.OpenPort("EZEventHandler", port, EnablePortOnFirewall, this.protocolType);
                     }
                     switch (this.mode)
                     {

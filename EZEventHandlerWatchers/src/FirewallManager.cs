@@ -14,7 +14,7 @@ namespace EZEventHandler.Watchers
         /// number and protocol is already listed; with enable false, removes it only if found. Does
         /// nothing while the firewall is off.
         /// </summary>
-        public static void OpenUdpPort(string name, int port, bool enable, ProtocolType protocol = ProtocolType.Udp)
+        public static void OpenPort(string name, int port, bool enable, ProtocolType protocol = ProtocolType.Udp)
         {
             var fwProtocol = protocol == ProtocolType.Udp
                 ? NetFwTypeLib.NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_UDP

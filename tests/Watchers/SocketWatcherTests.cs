@@ -260,13 +260,13 @@ namespace Tests.Watchers
             watcher.SetDown();
             Assert.Equal("NET_FW_IP_PROTOCOL_TCP", open(port));
             // A UDP port of the same number is opened and closed beside it.
-            FirewallManager.OpenUdpPort("EZEventHandler", port, true);
+            FirewallManager.OpenPort("EZEventHandler", port, true);
             Assert.Equal("NET_FW_IP_PROTOCOL_TCP,NET_FW_IP_PROTOCOL_UDP", open(port));
-            FirewallManager.OpenUdpPort("EZEventHandler", port, false);
-            FirewallManager.OpenUdpPort("EZEventHandler", port, false);
+            FirewallManager.OpenPort("EZEventHandler", port, false);
+            FirewallManager.OpenPort("EZEventHandler", port, false);
             Assert.Equal("NET_FW_IP_PROTOCOL_TCP", open(port));
             // Closing a port that isn't open leaves it closed.
-            FirewallManager.OpenUdpPort("EZEventHandler", closed, false);
+            FirewallManager.OpenPort("EZEventHandler", closed, false);
             Assert.Equal("", open(closed));
         }
     }
